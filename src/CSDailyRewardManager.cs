@@ -27,7 +27,7 @@ public class CSDailyRewardManager : MonoBehaviour
 
     private int currentRewardTier;
     /// <summary>
-    /// Stays -1 until Load runs, so a day downloaded before then always counts as a new day.
+    /// Stays -1 until Load runs; TimeDownloaded loads the record before comparing days.
     /// </summary>
     private int lastRewardTier = -1;
     private int lastDay = -1;
@@ -105,7 +105,7 @@ public class CSDailyRewardManager : MonoBehaviour
 
         // Tier 0 means nothing to claim, because ClaimReward awards only tiers above 0. isNewDay
         // comes from the last download, not from the Load just done. On a new day the tier moves
-        // one past the stored one: a stored tier 2 gives tier 3, which selects dailyRewards[3].
+        // one past the stored one: a stored tier 2 gives tier 3, which selects dailyRewards[2].
         if (!isNewDay)
         {
             currentRewardTier = 0;
@@ -142,11 +142,12 @@ public class CSDailyRewardManager : MonoBehaviour
 
         if (currentRewardTier > 0)
         {
-            PlayerInfo.Award(dailyRewards[currentRewardTier]);
+            PlayerInfo.Award(dailyRewards[currentRewardTier - 1]);
             PlayerInfo.Save();
 
             lastDay = currentDay;
             lastRewardTier = currentRewardTier;
+            isNewDay = false;
             Save();
 
             GetTimeFromInternet();
@@ -188,6 +189,7 @@ public class CSDailyRewardManager : MonoBehaviour
     {
         // time is cast to int before the division, so this is a whole-day count: 1,000,000 s gives
         // day 11.
+        Load();
         currentDay = (int) time / (86400);
 
         isNewDay = currentDay != lastDay;

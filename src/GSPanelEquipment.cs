@@ -56,7 +56,7 @@ public sealed class GSPanelEquipment : DWMenuPane
 
     public void PlayClick()
     {
-        DWMenuController.instance.Play(this, PlayAction.Default);
+        GSMenuManager.instance.PlayGame();
     }
     
     public void UnlockSecondWepClick()

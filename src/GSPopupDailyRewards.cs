@@ -1,5 +1,5 @@
 /*
- * Shows a seven-day login reward strip whose whole state comes from DailyRewardManager. Each time
+ * Shows a seven-day login reward strip whose whole state comes from CSDailyRewardManager. Each time
  * the popup is enabled, and again after a claim, Refresh reloads the manager and disables every
  * day button. It then enables and highlights only the day that can be claimed, or shows the exit
  * button when none can, and ticks the days already taken.
@@ -39,25 +39,25 @@ public class GSPopupDailyRewards: GSPopup {
 
 	public void ClaimReward()
 	{
-		DailyRewardManager.ClaimReward();
+		CSDailyRewardManager.instance.ClaimReward();
 		this.Refresh();
 	}
 
 	public bool CanObtainReward()
 	{
 		// True only while a tier is pending and fewer than seven tiers have been taken.
-		return (DailyRewardManager.GetRewardTier() > 0) && (DailyRewardManager.GetLastRewardTier() < 7);
+		return (CSDailyRewardManager.instance.GetCurrentRewardTier() > 0) && (CSDailyRewardManager.instance.GetLastRewardTier() < 7);
 	}
 
 	private void Refresh()
 	{
-		DailyRewardManager.Load();
-		this.currentReward = DailyRewardManager.GetRewardTier();
+		CSDailyRewardManager.instance.Load();
+		this.currentReward = CSDailyRewardManager.instance.GetCurrentRewardTier();
 		// Tier 0 means nothing is waiting, so progress comes from the last claimed tier; otherwise
 		// tier N means N-1 days were taken, e.g. tier 3 gives lastReward 2.
 		if (this.currentReward == 0)
 		{
-			this.lastReward = DailyRewardManager.GetLastRewardTier();
+			this.lastReward = CSDailyRewardManager.instance.GetLastRewardTier();
 		}
 		else
 		{

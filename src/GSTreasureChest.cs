@@ -7,6 +7,7 @@ using UnityEngine;
 
 public enum GSTreasureChestType
 {
+    Unique, Rare, Common,
     MoneyReward,
     EquipmentReward,
     TrinketReward    

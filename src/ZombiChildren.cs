@@ -214,9 +214,9 @@ public class ZombiChildren : DWEnemy {
         return this.transform;
     }
 
-    public override global::DWReward GetReward ()
+    public override GSReward GetReward ()
     {
-		return new global::DWReward (global::RewardType.Coins, 1);
+		return new GSReward (GSRewardType.Coins, 1);
 	}
 
     /// <summary>

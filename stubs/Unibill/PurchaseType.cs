@@ -1,0 +1,6 @@
+/* Stand-in for the billing service's kinds of store item. */
+public enum PurchaseType
+{
+	Consumable,
+	NonConsumable
+}
