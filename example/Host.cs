@@ -44,13 +44,13 @@ public static class Host
 					Show(w.Length > 1 ? w[1] : null, output);
 					break;
 				case "click":
-					if (w.Length < 3) { output.WriteLine("usage: click <object path> <Method> [argument]"); break; }
-					Click(w[1], w[2], w.Length > 3 ? w[3] : null, output);
+					if (w.Length < 3) { output.WriteLine("usage: click <object path> <Method> [arguments]"); break; }
+					Click(w[1], w[2], w.Skip(3).ToArray(), output);
 					Engine.Step(FrameTime);
 					break;
 				case "hold":
-					if (w.Length < 4 || !float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) { output.WriteLine("usage: hold <seconds> <object path> <Method> [argument]"); break; }
-					for (float t = 0; t < seconds && Click(w[2], w[3], w.Length > 4 ? w[4] : null, output); t += FrameTime)
+					if (w.Length < 4 || !float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) { output.WriteLine("usage: hold <seconds> <object path> <Method> [arguments]"); break; }
+					for (float t = 0; t < seconds && Click(w[2], w[3], w.Skip(4).ToArray(), output); t += FrameTime)
 						Engine.Step(FrameTime);
 					break;
 				default:
@@ -131,6 +131,9 @@ public static class Host
 			if (c is Text text) sb.Append(" \"" + text.text.Replace("\n", "\\n") + "\"");
 			else if (c is Image image) { if (image.overrideSprite != null) sb.Append(" [" + image.overrideSprite.name + "]"); }
 			else if (c is Button button) sb.Append(button.interactable ? " (button)" : " (button, disabled)");
+			else if (c is AudioSource audio) { if (audio.lastPlayed != null) sb.Append(" (sound " + audio.lastPlayed.name + ")"); }
+			else if (c is Renderer r && r.sharedMaterial != null && r.sharedMaterial.shader != null)
+				sb.Append(" {" + r.sharedMaterial.shader.name + (r.sharedMaterial.color.Equals(Color.white) ? "" : ", color " + r.sharedMaterial.color) + "}");
 			else if (c is Collider) sb.Append(string.Format(CultureInfo.InvariantCulture, " @({0:0.#}, {1:0.#})", c.transform.position.x, c.transform.position.z));
 			else if (c is MonoBehaviour && c.GetType().Assembly != typeof(Object).Assembly) sb.Append(" <" + c.GetType().Name + ">");
 		}
@@ -138,30 +141,32 @@ public static class Host
 	}
 
 	/// Calls the method on the first component of the object that has it, as a button or trigger would.
-	public static bool Click(string path, string method, string arg, TextWriter output)
+	public static bool Click(string path, string method, string[] args, TextWriter output)
 	{
 		GameObject go = Find(path);
-		if (go == null)
+		// A game class's static method stands in for the settings and debug buttons of the scene.
+		Type type = go == null ? typeof(GSMenuManager).Assembly.GetType(path) : null;
+		if (go == null && type == null)
 		{
 			output.WriteLine("no active object " + path);
 			return false;
 		}
 		foreach (bool publicOnly in new[] { true, false })
-			foreach (Component c in go.GetComponents<Component>())
-				foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			foreach (object c in go != null ? go.GetComponents<Component>() : new object[] { null })
+				foreach (MethodInfo m in c != null ? c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : type.GetMethods(BindingFlags.Static | BindingFlags.Public))
 				{
 					ParameterInfo[] ps = m.GetParameters();
-					if (m.Name != method || m.IsPublic != publicOnly || ps.Length != (arg == null ? 0 : 1) || m.IsGenericMethod
+					if (m.Name != method || m.IsPublic != publicOnly || ps.Length != args.Length || m.IsGenericMethod
 						|| m.DeclaringType.Assembly == typeof(Object).Assembly || m.DeclaringType.Assembly == typeof(object).Assembly)
 						continue;
-					object value = null;
-					if (arg != null && !TryParse(arg, ps[0].ParameterType, out value))
+					var values = new object[args.Length];
+					if (Enumerable.Range(0, args.Length).Any(i => !TryParse(args[i], ps[i].ParameterType, out values[i])))
 						continue;
-					try { m.Invoke(c, arg == null ? null : new[] { value }); }
+					try { m.Invoke(c, values); }
 					catch (TargetInvocationException e) { output.WriteLine("exception: " + e.InnerException); }
 					return true;
 				}
-		output.WriteLine("no method " + method + (arg == null ? "()" : "(" + arg + ")") + " on " + path);
+		output.WriteLine("no method " + method + "(" + string.Join(", ", args) + ") on " + path);
 		return false;
 	}
 

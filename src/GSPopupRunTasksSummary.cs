@@ -41,9 +41,8 @@ public class GSPopupRunTasksSummary : GSPopup
 
 	public void Setup()
 	{
-		// The tutorial chapter is recognised by this fixed ID; the selected chapter is
-		// dereferenced here, so it must be set.
-		bool isTutorial = DWChapters.selectedChapter.ID == 61441;
+		// The tutorial chapter is recognised by this fixed ID; survival has no selected chapter.
+		bool isTutorial = DWChapters.selectedChapter != null && DWChapters.selectedChapter.ID == 61441;
 		bool isSurvival = false;
 		DWChapter selectedChapter = DWChapters.selectedChapter;
 		if (!GameController.instance.survivalMode && !TryModeInfo.tryModeActive && !isTutorial)

@@ -4,9 +4,10 @@
  * turn builds the next street and marks the turn, so leaving it returns the street behind to the
  * pools. A chapter's road has a limited length; reaching its end reaches the chapter's safe zone.
  * Every kill is counted and pays its coin reward into coinsThisRun. When health runs out or the
- * road's end is reached the run stops, its results go to the missions, the coins and the record
- * are saved and the run summary popup is shown; its again button replays for one energy and its
- * next button returns to the menu.
+ * road's end is reached the run stops, its results go to the missions, the coins, the record and
+ * the points as experience are saved and the run summary popup is shown; its again button replays
+ * for one energy and its next button returns to the menu. In the tutorial the hints of the powers
+ * and of the summary are shown.
  */
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -91,6 +92,21 @@ public class GameController : MonoBehaviour {
 		PlayerControl.instance.SetRunning(true);
 	}
 
+	/// <summary>
+	/// In the tutorial, whenever no hint is on screen, the current step's hint is shown: the three
+	/// powers in turn while running, and the finish hint once the summary shows its next button.
+	/// </summary>
+	void Update() {
+		GSTutorialController tutorial = GSTutorialController.instance;
+		GSTutorialController.TutorialStep step = tutorial.GetCurrentStep();
+		if (TutorialManager.currentState != TutorialState.InProgress || tutorial.IsTutorialActive())
+			return;
+		if (running && step >= GSTutorialController.TutorialStep.ClickSpecialPowerFly && step <= GSTutorialController.TutorialStep.ClickSpecialPowerStun)
+			tutorial.PlayTutorial(step, null);
+		else if (!running && popupRunTasksSummary.buttonNext.activeSelf)
+			tutorial.PlayTutorial(GSTutorialController.TutorialStep.ClickFinishChapter, popupRunTasksSummary.buttonNext);
+	}
+
 	void OnTurnEntered(TurnRoadSegment turn) {
 		turn.shouldCleanAfterItself = true;
 		townBuilder.BuildStreetFrom(turn.GetNextSegmentAnchor(), GameParams.GetRandomStreetLength());
@@ -160,10 +176,13 @@ public class GameController : MonoBehaviour {
 		if (DWChapters.selectedChapter != null)
 			DWChapters.selectedChapter.UpdateMissions(0);
 		PlayerInfo.AddCoins(multipliedCoinsThisRun);
-		Stats.AddRunResults(new RunData(zombiesKilled, multipliedCoinsThisRun, (int)PlayerControl.instance.distance, 0, false, false, 0, 0, 0, 0, (int)(Time.time - runStartTime)));
+		RunData runData = new RunData(zombiesKilled, multipliedCoinsThisRun, (int)PlayerControl.instance.distance, 0, false, false, 0, 0, 0, 0, (int)(Time.time - runStartTime));
+		Stats.AddRunResults(runData);
+		PlayerInfo.AddXP(runData.Points);
 		PlayerInfo.Save();
 
 		popupRunTasksSummary.gameObject.SetActive(true);
+		GSTutorialController.instance.PlayTutorial(GSTutorialController.TutorialStep.ClickNextPanel, popupRunTasksSummary.gameObject);
 	}
 
 	/// <summary>

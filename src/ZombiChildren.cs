@@ -183,6 +183,8 @@ public class ZombiChildren : DWEnemy {
 
     public override void Damage(float dmg, int weaponType) {
         _hp -= dmg;
+        CSEnemyHitEffect hitEffect = GetComponent<CSEnemyHitEffect>();
+        if (hitEffect != null) hitEffect.ShowHitEffect();
 		if (_hp <= 0f)
         {
             Die();

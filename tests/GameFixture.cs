@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -27,11 +26,13 @@ public static class GameFixture
 		typeof(DWSupportManager).GetField("infiniteAmmoUntil", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -1f);
 	}
 
-	/// The Game scene after its first frame: the first street laid and the run started.
-	public static GameController StartGame()
+	/// The Game scene after its first frame (the first street laid and the run started); before
+	/// runs on the built scene ahead of that frame.
+	public static GameController StartGame(Action<GameController> before = null)
 	{
 		Scenes.Register();
 		SceneManager.LoadScene("Game");
+		before?.Invoke(GameController.instance);
 		Engine.Step(Frame);
 		return GameController.instance;
 	}

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -27,6 +28,7 @@ public abstract class MenuFixture : IDisposable
 		// The program starts once; its statics are brought back to a first start's state.
 		PlayerInfo.Load();
 		DWEquipmentManager.Load();
+		DWChapters.Load();
 		DWChapters.selectedChapter = null;
 		Comic.seen = false;
 		GSMenuManager.panelAtLaunch = GSMenuManager.MenuPanelType.Main;
@@ -35,7 +37,7 @@ public abstract class MenuFixture : IDisposable
 		DWEnergyManager.endlessEnergy = false;
 		Stats.totalKills = Stats.totalCoins = Stats.totalDistance = Stats.totalPoints = 0;
 		FacebookController.logInStatus = FacebookController.inviteStatus = null;
-		Rerun(typeof(DWEnergyManager));
+		SetAll(typeof(DWEnergyManager), null, DWEnergyManager.MAX_ENERGY);
 		SetAll(typeof(Global), null, false);
 		SetAll(typeof(FreeItemsManager), FreeItemsManager.instance, false);
 		for (int i = 0; i < (int)Achievements.Type.END; i++)
@@ -44,12 +46,7 @@ public abstract class MenuFixture : IDisposable
 		errors.GetStringBuilder().Clear();
 	}
 
-	/// Statics that have no Load: reset through their fields (reported to the lead).
-	static void Rerun(Type t)
-	{
-		t.TypeInitializer.Invoke(null, null);
-	}
-
+	/// Statics that have no Load are reset through their fields (reported to the lead).
 	static void SetAll(Type t, object target, object value)
 	{
 		foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | (target == null ? BindingFlags.Static : BindingFlags.Instance)))
@@ -71,6 +68,14 @@ public abstract class MenuFixture : IDisposable
 		Comic.seen = true;
 	}
 
+	/// A new start of the program on the saved data.
+	protected void Restart()
+	{
+		Engine.Reset();
+		SetAll(typeof(Global), null, false);
+		StartMenu();
+	}
+
 	protected void StartMenu()
 	{
 		Scenes.Register();
@@ -86,10 +91,10 @@ public abstract class MenuFixture : IDisposable
 	}
 
 	/// Runs frames until the condition holds, for at most a few seconds of real time.
-	protected static bool FramesUntil(Func<bool> condition)
+	protected static bool FramesUntil(Func<bool> condition, int milliseconds = 5000)
 	{
 		var clock = Stopwatch.StartNew();
-		while (!condition() && clock.ElapsedMilliseconds < 5000)
+		while (!condition() && clock.ElapsedMilliseconds < milliseconds)
 		{
 			Engine.Step(0.05f);
 			System.Threading.Thread.Sleep(5);
@@ -124,15 +129,17 @@ public sealed class TimeServerFixture : IDisposable
 	readonly Process server;
 	public readonly string url;
 
-	public TimeServerFixture()
+	public TimeServerFixture() : this(null)
+	{
+	}
+
+	TimeServerFixture(string root, [CallerFilePath] string source = "")
 	{
 		var probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
-		string root = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(root, "stubs", "TimeServer", "time_server.py")))
-			root = Path.GetDirectoryName(root);
+		root = Path.GetDirectoryName(Path.GetDirectoryName(source));
 		var start = new ProcessStartInfo("python3", Path.Combine(root, "stubs", "TimeServer", "time_server.py"));
 		start.Environment["TIME_SERVER_PORT"] = port.ToString();
 		server = Process.Start(start);

@@ -8,7 +8,7 @@ namespace UnityEngine
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 		Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-		internal Renderer owner;	// the renderer that made this copy through Renderer.material(s)
+		internal Renderer owner;	// the renderer this material belongs to (copied or assigned through Renderer.material(s))
 
 		public Shader shader { get; set; }
 

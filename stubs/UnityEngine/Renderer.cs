@@ -22,10 +22,11 @@ namespace UnityEngine
 		public Material material
 		{
 			get { return mats.Length > 0 ? materials[0] : null; }
-			set { sharedMaterial = value; }
+			set { sharedMaterial = value; if (value != null && value.owner == null) value.owner = this; }
 		}
 
 		// The first read gives this renderer its own copies, named "<name> (Instance)"; later reads return them.
+		// A material assigned here that no other renderer owns is taken as this renderer's own, as Unity clones only shared ones.
 		public Material[] materials
 		{
 			get
@@ -42,7 +43,12 @@ namespace UnityEngine
 				mats = m;
 				return (Material[])m.Clone();
 			}
-			set { sharedMaterials = value; }
+			set
+			{
+				sharedMaterials = value;
+				foreach (Material m in mats)
+					if (m != null && m.owner == null) m.owner = this;
+			}
 		}
 	}
 
