@@ -146,6 +146,8 @@ public static class Host
 		GameObject go = Find(path);
 		// A game class's static method stands in for the settings and debug buttons of the scene.
 		Type type = go == null ? typeof(GSMenuManager).Assembly.GetType(path) : null;
+		// A purchase is paid only through the store, never by a typed call.
+		if (type == typeof(DWPurchaseManager)) type = null;
 		if (go == null && type == null)
 		{
 			output.WriteLine("no active object " + path);

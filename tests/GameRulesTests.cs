@@ -312,17 +312,26 @@ public class GameRulesTests
 	}
 
 	[Fact]
-	public void LimitedLevel_EndsWithItsEndPiece_TutorialLevel_IsThreeStraightsAndARightTurnThenTheEnd()
+	public void ChapterRoad_HasTheLengthItsMutantsNeed_ItsEndReachesTheSafeZone()
 	{
-		DWChapters.selectedChapter = DWChapters.GetChapterById(1);
+		DWChapter chapter = DWChapters.selectedChapter = DWChapters.GetChapterById(1);
 		GameController game = StartGame(g => g.zombieSpawner.levelMutants = 3);
 		RoadSegment[] road = game.town.GetComponentsInChildren<RoadSegment>();
 		Assert.Equal(new[] { "Straight", "Straight", "Straight", "Straight", "End" }, road.Select(Kind));
+		Assert.False(chapter.safeZoneReached());
 
-		Clean();
+		Assert.True(Run(30f, () => game.popupRunTasksSummary.gameObject.activeSelf));
+		Assert.True(game.health.health > 0f);
+		Assert.True(chapter.safeZoneReached());
+		Assert.True(game.popupRunTasksSummary.objectTickLevelCompleted.activeSelf);
+	}
+
+	[Fact]
+	public void TutorialRoad_IsThreeStraightsAndARightTurn_ThenItsEnd()
+	{
 		DWChapters.selectedChapter = DWChapters.GetChapterById(DWChapters.TUTORIAL_ID);
-		game = StartGame();
-		road = game.town.GetComponentsInChildren<RoadSegment>();
+		GameController game = StartGame();
+		RoadSegment[] road = game.town.GetComponentsInChildren<RoadSegment>();
 		Assert.Equal(new[] { "Straight", "Straight", "Straight", "TurnCornerRight" }, road.Select(Kind));
 		TurnRoadSegment turn = (TurnRoadSegment)road[3];
 		Assert.True(Run(10f, () => game.town.GetComponentsInChildren<RoadSegment>().Length > 4));

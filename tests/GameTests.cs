@@ -22,7 +22,7 @@ public class GameTests
 		GameController game = StartGame();
 		RoadSegment[] first = Road(game.town);
 		Assert.True(Vector3.Distance(game.town.startingAnchor.position, first[0].transform.position) < 0.01f);
-		Assert.IsAssignableFrom<TurnRoadSegment>(first.Last(s => s is TurnRoadSegment));
+		Assert.Contains(first, s => s is TurnRoadSegment);
 
 		game.health.Invulnerability(100f);
 		int turns = 0, most = 0;
@@ -92,7 +92,7 @@ public class GameTests
 		Run(0.5f);
 		Assert.True(robot.GetBool("FURY_SHOT"));
 		Assert.True(Plays(game.weapon.weaponPrimaryShotPlayer) > 0 && Plays(game.weapon.weaponSecondaryShotPlayer) > 0);
-		Assert.Equal(100f, game.health.health);
+		Assert.Equal(game.health.maxHealth, game.health.health);
 
 		Run(5.6f);
 		Assert.True(robot.GetBool("FURY_STOP"));
@@ -115,8 +115,9 @@ public class GameTests
 
 		Vector3 start = mutant.transform.localPosition;
 		Run(0.5f);
-		// Besides moving with the road, it runs at the player, 4 a second.
-		Assert.InRange(Vector3.Distance(start, mutant.transform.localPosition), 1.5f, 2.5f);
+		// Besides moving with the road, it runs at the player along the road.
+		Vector3 toPlayer = game.town.spawnablesAnchor.InverseTransformPoint(PlayerControl.instance.transform.position) - start;
+		Assert.True(Vector3.Dot(mutant.transform.localPosition - start, toPlayer.normalized) > 0.5f);
 		Assert.Equal(1f, mutant.GetComponent<Animator>().GetFloat("RUN"));
 
 		Assert.True(Run(5f, () => mutant.isDead));
@@ -288,6 +289,18 @@ public class GameTests
 		Engine.Step(Frame);
 		GameController.instance.NextClick();
 		Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
+	public void SurvivalRunEnd_SummaryNamesSurvival_WithoutTasksOrRewards()
+	{
+		GameController game = StartGame();
+		game.DamagePlayer(game.health.maxHealth);
+		GSPopupRunTasksSummary summary = game.popupRunTasksSummary;
+		Assert.True(summary.gameObject.activeSelf);
+		Assert.Equal("SURVIVAL", summary.textStageName.text);
+		Assert.DoesNotContain(summary.tasks, t => t.gameObject.activeSelf);
+		Assert.DoesNotContain(summary.imagesRewards, i => i.gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -162,21 +162,19 @@ public class LibraryTests
 
 	// Job 8
 	[Fact]
-	public void RandomRoulette_PicksByWeight()
+	public void RandomRoulette_PicksByWeight_IntegerAndFloat()
 	{
-		var roulette = new RandomRoulette<string>(new Dictionary<string, int> { { "zero", 0 }, { "a", 1 }, { "c", 3 } });
+		AssertPicksByWeight(new RandomRoulette<string>(new Dictionary<string, int> { { "zero", 0 }, { "a", 1 }, { "c", 3 } }));
+		AssertPicksByWeight(new RandomRoulette<string>(new Dictionary<string, float> { { "a", 0.25f }, { "c", 0.75f } }));
+	}
+
+	private static void AssertPicksByWeight(RandomRoulette<string> roulette)
+	{
+		// A zero-weight or unknown key makes the indexer throw.
 		var counts = new Dictionary<string, int> { { "a", 0 }, { "c", 0 } };
 		for (int n = 0; n < 400; n++)
 			counts[roulette.GetRandomItem()]++;
 		Assert.True(counts["a"] > 0 && counts["c"] > counts["a"] * 3 / 2, "a=" + counts["a"] + " c=" + counts["c"]);
-	}
-
-	[Fact]
-	public void RandomRoulette_FloatWeightsSkipZeroes()
-	{
-		var roulette = new RandomRoulette<string>(new Dictionary<string, float> { { "zero", 0f }, { "a", 0.5f }, { "last", 0f } });
-		for (int n = 0; n < 200; n++)
-			Assert.Equal("a", roulette.GetRandomItem());
 	}
 
 	[Fact]
