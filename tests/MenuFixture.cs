@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -21,7 +20,7 @@ public abstract class MenuFixture : IDisposable
 
 	protected MenuFixture(string wwwBase = "http://127.0.0.1:9/")
 	{
-		Environment.SetEnvironmentVariable("UNITY_PREFS_FILE", Path.Combine(Path.GetTempPath(), "menu-tests-" + Environment.ProcessId + ".prefs"));
+		Environment.SetEnvironmentVariable("UNITY_PREFS_FILE", Path.Combine(Path.GetTempPath(), "menu-tests.prefs"));
 		Environment.SetEnvironmentVariable("UNITY_WWW_BASE", wwwBase);
 		Engine.Reset();
 		PlayerPrefs.DeleteAll();
@@ -129,18 +128,13 @@ public sealed class TimeServerFixture : IDisposable
 	readonly Process server;
 	public readonly string url;
 
-	public TimeServerFixture() : this(null)
-	{
-	}
-
-	TimeServerFixture(string root, [CallerFilePath] string source = "")
+	public TimeServerFixture()
 	{
 		var probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
-		root = Path.GetDirectoryName(Path.GetDirectoryName(source));
-		var start = new ProcessStartInfo("python3", Path.Combine(root, "stubs", "TimeServer", "time_server.py"));
+		var start = new ProcessStartInfo("python3", Path.Combine(Path.GetDirectoryName(Here()), "../stubs/TimeServer/time_server.py"));
 		start.Environment["TIME_SERVER_PORT"] = port.ToString();
 		server = Process.Start(start);
 		url = "http://127.0.0.1:" + port + "/";
@@ -149,6 +143,11 @@ public sealed class TimeServerFixture : IDisposable
 			try { using (new TcpClient("127.0.0.1", port)) return; }
 			catch (SocketException) { System.Threading.Thread.Sleep(50); }
 		}
+	}
+
+	static string Here([CallerFilePath] string path = "")
+	{
+		return path;
 	}
 
 	public void Dispose()

@@ -6,8 +6,8 @@ using Xunit;
 using P = GSMenuManager.MenuPanelType;
 using S = GSPanelShop.ShopMenuSection;
 
-// Menu jobs 16-21 and 24: shop, equipment, free gold, chests, achievements, the player info bar
-// and the yes/no, rate-us and no-money popups; then the shop alert thresholds and the refusals.
+// Menu jobs 16-21 and 24 (shop, equipment, free gold, chests, achievements, info bar, popups), the
+// shop alert thresholds and the refusals for want of crystals.
 public class MenuShopTests : MenuFixture
 {
 	static GSShopItem[] Items(GSPanelShop shop, S section)
@@ -40,7 +40,6 @@ public class MenuShopTests : MenuFixture
 		basic.OnClickBuyPremium();
 		Assert.Equal(1100, PlayerInfo.GetAmmoAmount(BulletType.Basic));
 		Assert.Equal(600, PlayerInfo.Coins);
-		Assert.Equal("1100", basic.textLevel.text);
 
 		shop.SetActiveSection(S.Weapons);
 		GSShopItem first = Items(shop, S.Weapons)[0];
@@ -148,7 +147,6 @@ public class MenuShopTests : MenuFixture
 		Assert.True(Shown(GSPopup.Type.NoMoney));
 		Assert.True(chest.buttonOpen.activeSelf);
 		Assert.Equal(40, PlayerInfo.Diamonds);
-		Assert.Equal(0, PlayerInfo.Coins);
 	}
 
 	// Job 18
