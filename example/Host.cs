@@ -144,10 +144,8 @@ public static class Host
 	public static bool Click(string path, string method, string[] args, TextWriter output)
 	{
 		GameObject go = Find(path);
-		// A game class's static method stands in for the settings and debug buttons of the scene.
-		Type type = go == null ? typeof(GSMenuManager).Assembly.GetType(path) : null;
-		// A purchase is paid only through the store, never by a typed call.
-		if (type == typeof(DWPurchaseManager)) type = null;
+		// QualityManager's static methods stand in for the settings panel, which the scripts lack.
+		Type type = go == null && path == typeof(QualityManager).Name ? typeof(QualityManager) : null;
 		if (go == null && type == null)
 		{
 			output.WriteLine("no active object " + path);

@@ -1,6 +1,6 @@
 /*
- * Asks for a store rating every fifth menu start until the player rates or says never; later
- * starts the count again. The count and the answer are kept in PlayerPrefs.
+ * Asks for a store rating at every menu start from the fifth on, until the player rates or says
+ * never; later starts the count again. The count and the answer are kept in PlayerPrefs.
  */
 using UnityEngine;
 

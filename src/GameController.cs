@@ -14,8 +14,6 @@ using UnityEngine.SceneManagement;
 
 public class GameController : MonoBehaviour {
 
-	public const int TUTORIAL_CHAPTER_ID = 61441;
-
 	public static GameController instance;
 
 	public GSWeapon weapon;
@@ -59,7 +57,7 @@ public class GameController : MonoBehaviour {
 	void Awake() {
 		instance = this;
 		survivalMode = DWChapters.selectedChapter == null;
-		TutorialManager.currentState = !survivalMode && DWChapters.selectedChapter.ID == TUTORIAL_CHAPTER_ID ? TutorialState.InProgress : TutorialState.Finished;
+		TutorialManager.currentState = !survivalMode && DWChapters.selectedChapter.ID == DWChapters.TUTORIAL_ID ? TutorialState.InProgress : TutorialState.Finished;
 		TurnRoadSegment.EnteredEvent += OnTurnEntered;
 		TurnRoadSegment.FinalTurnExitedEvent += OnFinalTurnExited;
 		DWEnemy.ZombieKilledEvent += OnZombieKilled;

@@ -20,8 +20,6 @@ public class PiwPaw : MonoBehaviour
 
 	void Update()
 	{
-		if (target == null)
-			return;
 		float step = speed * Time.deltaTime;
 		if (Vector3.Distance(transform.position, target.position) <= step)
 		{

@@ -37,7 +37,6 @@ public static class PlayerInfo
 		Load();
 	}
 
-	public static int XP { get { return xp; } }
 	public static int Coins { get { return coins; } }
 	public static int Diamonds { get { return diamonds; } }
 

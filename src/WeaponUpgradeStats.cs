@@ -3,12 +3,10 @@
  */
 public class WeaponUpgradeStats
 {
-	public WeaponType type;
 	public WeaponParams[] weaponParams;
 
 	public WeaponUpgradeStats(WeaponType type, params WeaponParams[] weaponParams)
 	{
-		this.type = type;
 		this.weaponParams = weaponParams;
 	}
 }

@@ -1,6 +1,5 @@
 /* Stand-in for the billing service's kinds of store item. */
 public enum PurchaseType
 {
-	Consumable,
 	NonConsumable
 }

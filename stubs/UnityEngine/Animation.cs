@@ -9,7 +9,7 @@ namespace UnityEngine
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 		Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
-		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { state = stateName; }
+		public void Play(string stateName) { state = stateName; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(state); }
 
 		public void SetFloat(string name, float value) { floats[name] = value; }
@@ -29,11 +29,10 @@ namespace UnityEngine
 		public bool IsName(string name) { return state != null && (name == state || name.EndsWith("." + state)); }
 	}
 
+	// Nothing is drawn: Play does nothing.
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-
-		public void Play() { isPlaying = true; }
+		public void Play() { }
 	}
 
 	public struct Keyframe
@@ -45,14 +44,13 @@ namespace UnityEngine
 
 	public class AnimationCurve
 	{
-		public Keyframe[] keys;
+		Keyframe[] keys;
 
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
 		// Linear between keys (in time order), clamped at the ends.
 		public float Evaluate(float time)
 		{
-			if (keys == null || keys.Length == 0) return 0f;
 			if (time <= keys[0].time) return keys[0].value;
 			for (int i = 1; i < keys.Length; i++)
 			{

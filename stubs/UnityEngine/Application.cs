@@ -1,4 +1,4 @@
-/* Stand-in for the Unity engine: Application (version, OpenURL, Quit) and Screen (a fixed portrait phone screen, 1080 x 1920). */
+/* Stand-in for the Unity engine: Application (version, OpenURL) and Screen (the width of a portrait phone screen, 1080). */
 using System;
 using System.Linq;
 using System.Reflection;
@@ -20,12 +20,10 @@ namespace UnityEngine
 			}
 		}
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
-		public static void Quit() { PlayerPrefs.Save(); Debug.Log("Application.Quit"); }
 	}
 
 	public static class Screen
 	{
-		public static int width { get; set; } = 1080;
-		public static int height { get; set; } = 1920;
+		public static int width { get; } = 1080;
 	}
 }

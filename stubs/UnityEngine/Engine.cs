@@ -27,9 +27,7 @@ namespace UnityEngine
 			try
 			{
 				Time.frameCount++;
-				Time.unscaledDeltaTime = deltaTime;
-				Time.unscaledClock += deltaTime;
-				Time.deltaTime = deltaTime * Time.timeScale;
+				Time.deltaTime = deltaTime;
 				Time.clock += Time.deltaTime;
 				for (int guard = 0; pendingStarts.Count > 0 && guard < 100; guard++)
 				{
@@ -39,7 +37,7 @@ namespace UnityEngine
 						if (b.live && !b.started) { b.started = true; Send(b, "Start"); }
 				}
 				foreach (Behaviour b in live.ToArray()) if (b.live && b.started) Send(b, "Update");
-				foreach (Coroutine c in coroutines.ToArray()) if (c.Ready(false)) c.Advance();
+				foreach (Coroutine c in coroutines.ToArray()) if (c.Ready()) c.Advance();
 				foreach (InvokeEntry e in invokes.ToArray())
 				{
 					if (e.cancelled || Time.time < e.due) continue;
@@ -51,7 +49,6 @@ namespace UnityEngine
 				}
 				invokes.RemoveAll(e => e.cancelled);
 				foreach (Behaviour b in live.ToArray()) if (b.live && b.started) Send(b, "LateUpdate");
-				foreach (Coroutine c in coroutines.ToArray()) if (c.Ready(true)) c.Advance();
 				var due = delayedDestroys.Where(d => d.Value <= Time.time).ToList();
 				delayedDestroys.RemoveAll(d => d.Value <= Time.time);
 				foreach (var d in due) if (d.Key != null) DestroyNow(d.Key);
@@ -67,17 +64,10 @@ namespace UnityEngine
 			hold = 0;
 			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
 			objects.Clear(); live.Clear(); pendingStarts.Clear(); coroutines.Clear(); invokes.Clear(); delayedDestroys.Clear();
-			Time.clock = Time.unscaledClock = 0;
-			Time.deltaTime = Time.unscaledDeltaTime = 0f;
-			Time.timeScale = 1f;
+			Time.clock = 0;
+			Time.deltaTime = 0f;
 			Time.frameCount = 0;
 			SceneManagement.SceneManager.Reset();
-		}
-
-		/// Stand-in only: the app going to the background (true) or back (false); sends OnApplicationPause to the active scripts.
-		public static void Pause(bool paused)
-		{
-			foreach (Behaviour b in live.ToArray()) if (b.live && b is MonoBehaviour) Send(b, "OnApplicationPause", paused);
 		}
 
 		// ---- messages ----
@@ -92,13 +82,13 @@ namespace UnityEngine
 			return methods[key] = m;
 		}
 
-		internal static void Send(Component target, string name, object arg = null)
+		internal static void Send(Component target, string name)
 		{
-			MethodInfo m = arg != null ? FindMethod(target.GetType(), name, 1) ?? FindMethod(target.GetType(), name, 0) : FindMethod(target.GetType(), name, 0);
+			MethodInfo m = FindMethod(target.GetType(), name, 0);
 			if (m == null) return;
 			try
 			{
-				object r = m.Invoke(target, m.GetParameters().Length == 1 ? new[] { arg } : null);
+				object r = m.Invoke(target, null);
 				if (r is IEnumerator e && target is MonoBehaviour mb) StartCoroutine(mb, e, null);
 			}
 			catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
@@ -143,17 +133,13 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator root;
@@ -166,12 +152,11 @@ namespace UnityEngine
 
 		internal void Stop() { done = true; Engine.coroutines.Remove(this); }
 
-		internal bool Ready(bool endOfFrame)
+		internal bool Ready()
 		{
 			if (done) return false;
 			if (owner == null) { Stop(); return false; }
-			if (wait is WaitForEndOfFrame) return endOfFrame;
-			if (endOfFrame || Time.frameCount <= frame) return false;
+			if (Time.frameCount <= frame) return false;
 			if (wait is WaitForSeconds) return Time.time >= until;
 			if (wait is Coroutine c) return c.done;
 			if (wait is WWW w) return w.isDone;

@@ -1,4 +1,4 @@
-/* Stand-in for the Unity engine: GameObject - named node holding components, active state, layer, tag and scene. */
+/* Stand-in for the Unity engine: GameObject - named node holding components, active state, layer and scene. */
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,8 +26,6 @@ namespace UnityEngine
 		public Transform transform { get { return tr; } }
 		public GameObject gameObject { get { return this; } }
 		public int layer { get; set; }
-		public string tag { get; set; } = "Untagged";
-		public bool CompareTag(string tag) { return this.tag == tag; }
 		public Scene scene { get { return tr.root.gameObject.sceneField; } }
 		public bool activeSelf { get { return activeSelfField; } }
 		public bool activeInHierarchy { get { return activeSelfField && (tr.parent == null || tr.parent.gameObject.activeInHierarchy); } }
@@ -76,11 +74,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return (T)(object)components.FirstOrDefault(c => c is T && !c.destroyed); }
-		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
-		public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
 		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-		public Component[] GetComponents(Type type) { return components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
 
 		IEnumerable<Component> InChildren(Type type, bool includeInactive)
 		{
@@ -89,47 +83,14 @@ namespace UnityEngine
 			foreach (Transform child in tr.children.ToArray())
 				foreach (Component c in child.gameObject.InChildren(type, includeInactive)) yield return c;
 		}
-		IEnumerable<Component> InParents(Type type, bool includeInactive)
+		IEnumerable<Component> InParents(Type type)
 		{
 			for (Transform t = tr; t != null; t = t.parent)
-				if (includeInactive || t.gameObject.activeInHierarchy)
+				if (t.gameObject.activeInHierarchy)
 					foreach (Component c in t.gameObject.components) if (type.IsInstanceOfType(c) && !c.destroyed) yield return c;
 		}
-		public T GetComponentInChildren<T>(bool includeInactive = false) { return (T)(object)InChildren(typeof(T), includeInactive).FirstOrDefault(); }
-		public Component GetComponentInChildren(Type type, bool includeInactive = false) { return InChildren(type, includeInactive).FirstOrDefault(); }
+		public T GetComponentInChildren<T>() { return (T)(object)InChildren(typeof(T), false).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return InChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return InChildren(type, includeInactive).ToArray(); }
-		public T GetComponentInParent<T>(bool includeInactive = false) { return (T)(object)InParents(typeof(T), includeInactive).FirstOrDefault(); }
-		public Component GetComponentInParent(Type type, bool includeInactive = false) { return InParents(type, includeInactive).FirstOrDefault(); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return InParents(typeof(T), includeInactive).Cast<T>().ToArray(); }
-
-		public void SendMessage(string methodName, object value = null)
-		{
-			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour mb) Engine.Send(mb, methodName, value);
-		}
-
-		public static GameObject Find(string name)
-		{
-			foreach (GameObject go in Engine.objects)
-			{
-				if (go.destroyed || !go.activeInHierarchy) continue;
-				if (name.Contains("/"))
-				{
-					string path = name.TrimStart('/');
-					int slash = path.IndexOf('/');
-					if (go.tr.parent == null && go.name == path.Substring(0, slash))
-					{
-						Transform t = go.tr.Find(path.Substring(slash + 1));
-						if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-					}
-				}
-				else if (go.name == name) return go;
-			}
-			return null;
-		}
-		public static GameObject FindWithTag(string tag) { return Engine.objects.FirstOrDefault(go => !go.destroyed && go.activeInHierarchy && go.tag == tag); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.objects.Where(go => !go.destroyed && go.activeInHierarchy && go.tag == tag).ToArray(); }
+		public T GetComponentInParent<T>() { return (T)(object)InParents(typeof(T)).FirstOrDefault(); }
 	}
 }

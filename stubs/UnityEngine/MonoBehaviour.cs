@@ -1,8 +1,5 @@
 /* Stand-in for the Unity engine: Behaviour (enabled, lifecycle messages) and MonoBehaviour (scripts: Invoke, coroutines). */
-using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -16,7 +13,6 @@ namespace UnityEngine
 			get { return enabledField; }
 			set { if (enabledField == value) return; enabledField = value; if (go != null) Sync(); }
 		}
-		public bool isActiveAndEnabled { get { return live; } }
 
 		// Brings the component's message state in line with its object's activity, as Unity does.
 		internal override void Sync()
@@ -51,15 +47,11 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public static void print(object message) { Debug.Log(message); }
-
 		// ---- Invoke ----
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.InvokeEntry { owner = this, method = methodName, due = Time.time + time, rate = -1f }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.InvokeEntry { owner = this, method = methodName, due = Time.time + time, rate = repeatRate }); }
 		public void CancelInvoke() { foreach (var e in Engine.invokes) if (e.owner == (object)this) e.cancelled = true; Engine.invokes.RemoveAll(e => e.cancelled); }
 		public void CancelInvoke(string methodName) { foreach (var e in Engine.invokes) if (e.owner == (object)this && e.method == methodName) e.cancelled = true; Engine.invokes.RemoveAll(e => e.cancelled); }
-		public bool IsInvoking() { return Engine.invokes.Any(e => e.owner == (object)this && !e.cancelled); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Any(e => e.owner == (object)this && e.method == methodName && !e.cancelled); }
 
 		// ---- Coroutines ----
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }

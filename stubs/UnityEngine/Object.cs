@@ -10,16 +10,13 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int nextId;
 		internal bool destroyed;
-		internal int instanceId = ++nextId;
 		string objName = "";
 
 		public virtual string name { get { return objName; } set { objName = value; } }
-		public int GetInstanceID() { return instanceId; }
 		public override string ToString() { return destroyed ? "null" : name + " (" + GetType().FullName + ")"; }
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
-		public override int GetHashCode() { return instanceId; }
+		public override int GetHashCode() { return base.GetHashCode(); }
 
 		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
 		public static bool operator ==(Object a, Object b)
@@ -31,16 +28,9 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 
 		// ---- Instantiate ----
-		public static Object Instantiate(Object original) { return Clone(original, null, false, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, null); }
-		public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) { return Clone(original, parent, worldPositionStays, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, false, Tuple.Create(position, rotation)); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, false, Tuple.Create(position, rotation)); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false, null); }
+		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent, worldPositionStays, null); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Clone(original, parent, false, Tuple.Create(position, rotation)); }
 
 		static Object Clone(Object original, Transform parent, bool worldStays, Tuple<Vector3, Quaternion> pose)
 		{
@@ -49,7 +39,6 @@ namespace UnityEngine
 			if (srcGo == null)
 			{
 				Object copy = (Object)original.MemberwiseClone();
-				copy.instanceId = ++nextId;
 				copy.name = original.name + "(Clone)";
 				return copy;
 			}
@@ -77,7 +66,6 @@ namespace UnityEngine
 			var go = new GameObject(src.name);
 			map[src] = go;
 			go.layer = src.layer;
-			go.tag = src.tag;
 			go.activeSelfField = src.activeSelf;
 			if (src.transform is RectTransform) go.AddComponent<RectTransform>();
 			go.transform.CopyLocal(src.transform);
@@ -163,8 +151,6 @@ namespace UnityEngine
 			if (t <= 0f && !Engine.inStep) Engine.DestroyNow(obj);
 			else Engine.delayedDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 		}
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -192,7 +178,6 @@ namespace UnityEngine
 		}
 		public static Object[] FindObjectsOfType(Type type) { return (Object[])ToTypedArray(AllObjects(type, false), type); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return (T[])ToTypedArray(AllObjects(typeof(T), false), typeof(T)); }
-		public static Object FindObjectOfType(Type type) { return AllObjects(type, false).FirstOrDefault(); }
 		public static T FindObjectOfType<T>() where T : Object { return (T)AllObjects(typeof(T), false).FirstOrDefault(); }
 	}
 }

@@ -17,13 +17,12 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (values == null) { Reload(); AppDomain.CurrentDomain.ProcessExit += (s, e) => Save(); }
+				if (values == null) { Load(); AppDomain.CurrentDomain.ProcessExit += (s, e) => Save(); }
 				return values;
 			}
 		}
 
-		/// Stand-in only: forgets the in-memory values and reads the file again.
-		public static void Reload()
+		static void Load()
 		{
 			values = new Dictionary<string, object>();
 			if (!File.Exists(FilePath)) return;
@@ -33,7 +32,6 @@ namespace UnityEngine
 				if (p.Length != 3) continue;
 				string key = Unescape(p[1]), v = Unescape(p[2]);
 				if (p[0] == "i") values[key] = int.Parse(v, CultureInfo.InvariantCulture);
-				else if (p[0] == "f") values[key] = float.Parse(v, CultureInfo.InvariantCulture);
 				else values[key] = v;
 			}
 		}
@@ -44,8 +42,8 @@ namespace UnityEngine
 			var sb = new StringBuilder();
 			foreach (var kv in values)
 			{
-				string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string v = kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+				string type = kv.Value is int ? "i" : "s";
+				string v = Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
 				sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(v)).Append('\n');
 			}
 			File.WriteAllText(FilePath, sb.ToString(), Encoding.UTF8);
@@ -65,10 +63,8 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Values[key] = value; }
-		public static void SetFloat(string key, float value) { Values[key] = value; }
 		public static void SetString(string key, string value) { Values[key] = value; }
 		public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out var v) && v is int i ? i : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue; }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }

@@ -5,8 +5,6 @@ namespace UnityEngine
 	{
 		Material[] mats = new Material[0];
 
-		public bool enabled { get; set; } = true;
-
 		public Material sharedMaterial
 		{
 			get { return mats.Length > 0 ? mats[0] : null; }

@@ -1,7 +1,6 @@
 /* Stand-in for the Unity engine: scenes. The host registers a builder per scene name (SceneManager.RegisterScene, stand-in only). */
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
@@ -13,12 +12,6 @@ namespace UnityEngine.SceneManagement
 
 		public string name { get { return sceneName; } }
 		public bool isLoaded { get { return handle == SceneManager.activeScene.handle || handle == SceneManager.dontDestroyScene.handle; } }
-		public bool IsValid() { return handle != 0; }
-		public GameObject[] GetRootGameObjects() { int h = handle; return Engine.objects.Where(g => g.transform.parent == null && g.scene.handle == h).ToArray(); }
-		public static bool operator ==(Scene a, Scene b) { return a.handle == b.handle; }
-		public static bool operator !=(Scene a, Scene b) { return a.handle != b.handle; }
-		public override bool Equals(object o) { return o is Scene s && s.handle == handle; }
-		public override int GetHashCode() { return handle; }
 	}
 
 	public static class SceneManager

@@ -29,16 +29,14 @@ namespace UnityEngine.UI
 		public Sprite overrideSprite { get { return over != null ? over : sprite; } set { over = value; } }
 	}
 
-	public class Selectable : MonoBehaviour
+	public class Button : MonoBehaviour
 	{
 		public bool interactable { get; set; } = true;
 	}
 
-	public class Button : Selectable { }
-
 	public class Canvas : Behaviour
 	{
-		public float scaleFactor { get; set; } = 1f;
+		public float scaleFactor { get; } = 1f;
 
 		public static void ForceUpdateCanvases() { }
 	}

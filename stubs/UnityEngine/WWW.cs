@@ -13,7 +13,6 @@ namespace UnityEngine
 		byte[] data;
 		string err;
 
-		public string url { get; private set; }
 		public bool isDone { get { return done; } }
 		public string error { get { return done ? err : null; } }
 		public byte[] bytes { get { return done ? data ?? new byte[0] : new byte[0]; } }
@@ -26,7 +25,6 @@ namespace UnityEngine
 				string b = Environment.GetEnvironmentVariable("UNITY_WWW_BASE");
 				url = new Uri(new Uri(string.IsNullOrEmpty(b) ? "http://127.0.0.1:8089/" : b), url).ToString();
 			}
-			this.url = url;
 			Task.Run(async () =>
 			{
 				try
