@@ -78,24 +78,22 @@ public static class PlayerInfo
 
 	public static bool TryToSpendCoins(int amount)
 	{
-		if (coins < amount) {
-			if (InsufficientCurrenciesEvent != null)
-				InsufficientCurrenciesEvent();
-			return false;
-		}
-		coins -= amount;
-		Save();
-		return true;
+		return TryToSpend(ref coins, amount);
 	}
 
 	public static bool TryToSpendSkulls(int amount)
 	{
-		if (diamonds < amount) {
+		return TryToSpend(ref diamonds, amount);
+	}
+
+	static bool TryToSpend(ref int currency, int amount)
+	{
+		if (currency < amount) {
 			if (InsufficientCurrenciesEvent != null)
 				InsufficientCurrenciesEvent();
 			return false;
 		}
-		diamonds -= amount;
+		currency -= amount;
 		Save();
 		return true;
 	}
