@@ -3,9 +3,8 @@ using UnityEngine;
 using Xunit;
 using static GameFixture;
 
-// The rules the game jobs rest on: heat and cooling, buying and sparing ammo, the supports, the
-// powers' timers and refusals, the voice lines' limits, the obstacle test, the turn pieces and the
-// kinds of street.
+// The rules the game run rests on: heat and cooling, buying and sparing ammo, the supports, the
+// powers' timers and refusals, the voice lines' limits, the turn pieces and the kinds of street.
 public class GameRulesTests
 {
 	public GameRulesTests()
@@ -240,22 +239,6 @@ public class GameRulesTests
 		Engine.Step(20f);
 		voice.Play(CSCharacterVoicecast.VoicecastType.IncomingWave);
 		Assert.Equal(7, source.playCount);
-	}
-
-	[Fact]
-	public void ObstacleTest_BoundingCircleThenNearestEdge_DisabledObstaclesIgnored()
-	{
-		CSObstacle car = GameTests.Obstacle();
-		Engine.Step(Frame);
-		// Just inside and just outside the far edge (z = 12).
-		Assert.False(CSObstacle.AllowPosition(new Vector3(5f, 0f, 11.8f), 0.1f));
-		Assert.True(CSObstacle.AllowPosition(new Vector3(5f, 0f, 12.2f), 0.1f));
-		// Within the bounding circle, but beyond the side edge (x = 6) by more than the radius.
-		Assert.True(CSObstacle.AllowPosition(new Vector3(7.5f, 0f, 10f), 0.5f));
-		Assert.False(CSObstacle.AllowPosition(new Vector3(6.2f, 0f, 10f), 0.5f));
-
-		car.gameObject.SetActive(false);
-		Assert.True(CSObstacle.AllowPosition(new Vector3(5f, 0f, 10f), 0.5f));
 	}
 
 	[Fact]

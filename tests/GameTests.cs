@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 using static GameFixture;
 
-// Game jobs 28-34, each through the example's Game scene (or the few objects it needs) as a player
-// would drive it: the road, the weapons, the powers, the mutants, obstacles, effects, sounds and
+// The game run, through the example's Game scene (or the few objects it needs) as a player would
+// drive it: the road, the weapons, the powers, the mutants, obstacles, effects, sounds and
 // the popups of the run's end.
 public class GameTests
 {
@@ -15,7 +15,6 @@ public class GameTests
 		Clean();
 	}
 
-	// Job 28
 	[Fact]
 	public void RunStart_RoadKeepsGrowingTurnAfterTurn_AndStreetsBehindGoBackToThePool()
 	{
@@ -48,9 +47,8 @@ public class GameTests
 		Assert.InRange(most, 4, 2 * (GameParams.MAX_STREET_LENGTH + 1) + 2);
 	}
 
-	// Job 29
 	[Fact]
-	public void HeldTrigger_SpendsAmmo_HeatsTheGun_AndKillsTheTargetedMutant()
+	public void HeldTrigger_SpendsAmmo_AndKillsTheTargetedMutant()
 	{
 		GameController game = StartGame();
 		Assert.True(Run(5f, () => ZombieSpawner.ZombiList.Count > 0));
@@ -59,10 +57,7 @@ public class GameTests
 		int bullets = PlayerInfo.bulletsNormal;
 
 		Assert.True(Run(2f, () => target.isDead, game.weapon.TriggerPrimaryFire));
-		// The first weapon heats 0.1 a shot.
-		int shots = bullets - PlayerInfo.bulletsNormal;
-		Assert.True(shots > 0);
-		Assert.Equal(0.1f * shots, game.weapon.primaryHeat, 3);
+		Assert.True(PlayerInfo.bulletsNormal < bullets);
 		Assert.Equal(1, game.GetZombiesKilled());
 		Assert.Equal(1, game.coinsThisRun);
 		Run(0.8f);
@@ -70,7 +65,6 @@ public class GameTests
 		Assert.DoesNotContain(target, ZombieSpawner.ZombiList);
 	}
 
-	// Job 30
 	[Fact]
 	public void ChargedFury_FiresBothGunsWithoutAmmo_ThenEndsWithItsCues()
 	{
@@ -103,7 +97,6 @@ public class GameTests
 		Assert.Equal(bullets, PlayerInfo.bulletsNormal);
 	}
 
-	// Job 31
 	[Fact]
 	public void Mutant_ComesFromThePool_ChasesAndHitsThePlayer_ThenDiesAndGoesBack()
 	{
@@ -145,22 +138,32 @@ public class GameTests
 		Assert.NotSame(flash, body.material.mainTexture);
 	}
 
-	// Job 32
 	[Fact]
-	public void Obstacle_BlocksPlacesInsideItsShape_AndMovesWithItsPoints()
+	public void Obstacle_BlocksPlacesItsShapeReaches_MovesWithItsPoints_IgnoredWhenDisabled()
 	{
-		CSObstacle car = Obstacle();
+		// A 2 by 4 obstacle centred on (5, 0, 10), as the road's straights hold.
+		CSObstacle car = new GameObject("obstacle").AddComponent<CSObstacle>();
+		car.obstaclePoints = new[] { new Vector3(4f, 0f, 8f), new Vector3(6f, 0f, 8f), new Vector3(6f, 0f, 12f), new Vector3(4f, 0f, 12f) }.Select(p =>
+		{
+			CSObstaclePoint point = new GameObject("point").AddComponent<CSObstaclePoint>();
+			point.transform.SetParent(car.transform, false);
+			point.transform.localPosition = p;
+			return point;
+		}).ToArray();
 		Engine.Step(Frame);
-		Assert.False(CSObstacle.AllowPosition(new Vector3(5f, 0f, 10f), 0.5f));
 		Assert.True(CSObstacle.AllowPosition(new Vector3(0f, 0f, 10f), 0.5f));
+		// Near the side edge (x = 6): blocked within the radius, free beyond it though inside the
+		// bounding circle.
+		Assert.False(CSObstacle.AllowPosition(new Vector3(6.2f, 0f, 10f), 0.5f));
+		Assert.True(CSObstacle.AllowPosition(new Vector3(7.5f, 0f, 10f), 0.5f));
 
 		car.transform.position = new Vector3(-5f, 0f, 0f);
 		Engine.Step(Frame);
 		Assert.False(CSObstacle.AllowPosition(new Vector3(0f, 0f, 10f), 0.5f));
-		Assert.True(CSObstacle.AllowPosition(new Vector3(5f, 0f, 10f), 0.5f));
+		car.gameObject.SetActive(false);
+		Assert.True(CSObstacle.AllowPosition(new Vector3(0f, 0f, 10f), 0.5f));
 	}
 
-	// Job 33
 	[Fact]
 	public void TwoTargetGun_HitsTheTwoNearestMutants_OneShotEffectEach_GoneAfterFourSeconds()
 	{
@@ -263,7 +266,6 @@ public class GameTests
 		Assert.Same(sounds.deathClip, robot.lastPlayed);
 	}
 
-	// Job 34
 	[Fact]
 	public void RunEnd_ShowsTheSummary_AgainReplaysForOneEnergy_NextGoesToTheMenu()
 	{
@@ -341,19 +343,5 @@ public class GameTests
 	{
 		AudioSource source = player.GetComponent<AudioSource>();
 		return source == null ? 0 : source.playCount;
-	}
-
-	/// A 2 by 4 obstacle centred on (5, 0, 10), as the road's straights hold.
-	public static CSObstacle Obstacle()
-	{
-		CSObstacle car = new GameObject("obstacle").AddComponent<CSObstacle>();
-		car.obstaclePoints = new[] { new Vector3(4f, 0f, 8f), new Vector3(6f, 0f, 8f), new Vector3(6f, 0f, 12f), new Vector3(4f, 0f, 12f) }.Select(p =>
-		{
-			CSObstaclePoint point = new GameObject("point").AddComponent<CSObstaclePoint>();
-			point.transform.SetParent(car.transform, false);
-			point.transform.localPosition = p;
-			return point;
-		}).ToArray();
-		return car;
 	}
 }

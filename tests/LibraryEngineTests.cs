@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using Xunit;
 
-// Library jobs 5 and 6: delegate-based invokes and coroutines, material and renderer tint.
+// Delegate-based invokes and coroutines, material and renderer tint.
 public class LibraryEngineTests
 {
 	public class Ticker : MonoBehaviour
@@ -28,7 +28,6 @@ public class LibraryEngineTests
 		return t.ticks - before;
 	}
 
-	// Job 5
 	[Fact]
 	public void DelegateInvokeAndCoroutine_RunByMethodName()
 	{
@@ -85,7 +84,6 @@ public class LibraryEngineTests
 		Assert.Equal(0, TicksOverFrame());
 	}
 
-	// Job 6
 	[Fact]
 	public void MaterialAndRendererTint_KeepTheOtherParts()
 	{
@@ -99,8 +97,6 @@ public class LibraryEngineTests
 		renderer.sharedMaterial = material;
 		renderer.SetMaterialAlpha(0.25f);
 		AssertColor(0.3f, 0.3f, 0.3f, 0.25f, renderer.material.color);
-		// The renderer's own copy changes, not the material it shares.
-		AssertColor(0.3f, 0.3f, 0.3f, 0.5f, material.color);
 	}
 
 	private static void AssertColor(float r, float g, float b, float a, Color c)

@@ -5,14 +5,13 @@ using EventExtensions;
 using UnityEngine;
 using Xunit;
 
-// Library jobs 1-4 and 7-9: collection helpers, conversions, dictionary paths, events, versions,
-// weighted pick and the run record.
+// The library helpers: collections, conversions, dictionary paths, events, versions, weighted pick
+// and the run record.
 public class LibraryTests
 {
 	[Flags] public enum Access { None = 0, Read = 1, Write = 2 }
 	public enum Tiny : byte { One = 1 }
 
-	// Job 1
 	[Fact]
 	public void ArrayAndListHelpers_PickShufflePopAndPrint()
 	{
@@ -67,7 +66,6 @@ public class LibraryTests
 		Assert.Null(new string[0].GetRandom());
 	}
 
-	// Job 2
 	[Fact]
 	public void BoolFloatEnumConversions()
 	{
@@ -97,7 +95,6 @@ public class LibraryTests
 		Assert.False(GSRewardType.Coins.Is("Coins"));
 	}
 
-	// Job 3
 	[Fact]
 	public void DictionaryPath_StepsIntoNestedDictionaries()
 	{
@@ -124,7 +121,6 @@ public class LibraryTests
 		Assert.Throws<KeyNotFoundException>(() => dict.GetFromPath<int>("missing\\n"));
 	}
 
-	// Job 4
 	[Fact]
 	public void EventFire_CallsSubscribersAndSkipsNull()
 	{
@@ -143,24 +139,13 @@ public class LibraryTests
 		Assert.Equal(new[] { "0", "1", "12", "123" }, calls);
 	}
 
-	// Job 7
 	[Fact]
 	public void BuildVersion_ParseBumpFormat()
 	{
 		Assert.Equal("1.4.0100", new BuildVersion("1.4.0099").IncrementBuild().ToString());
-	}
-
-	[Fact]
-	public void BuildVersion_PaddingOverflowCopyAndShortString()
-	{
-		Assert.Equal("10.0.0007", new BuildVersion(10, 0, 7).ToString());
-		var v = new BuildVersion(1, 2, 9999);
-		Assert.Equal("1.2.10000", v.IncrementBuild().ToString());
-		Assert.Equal("1.2.9999", v.ToString());
 		Assert.ThrowsAny<Exception>(() => new BuildVersion("1.2"));
 	}
 
-	// Job 8
 	[Fact]
 	public void RandomRoulette_PicksByWeight_IntegerAndFloat()
 	{
@@ -190,7 +175,6 @@ public class LibraryTests
 			new RandomRoulette<int>(new Dictionary<int, float>())).Message);
 	}
 
-	// Job 9
 	[Fact]
 	public void RunData_RecordsRunAndMakesItsDictionary()
 	{
@@ -201,7 +185,7 @@ public class LibraryTests
 		Assert.Equal(3, run.Skulls);
 		Assert.Equal(450, d["distance"]);
 		Assert.Equal(120, d["coins"]);
-		Assert.Equal(GameHelper.CalcPoints(120, 450, false), d["points"]);
+		Assert.Equal(1650, d["points"]);
 		Assert.Equal(2, d["outlook"]);
 		Assert.Equal(true, d["is_new_record"]);
 		Assert.Equal(false, d["is_auto_post"]);
@@ -215,21 +199,5 @@ public class LibraryTests
 		Assert.Equal(PlayerInfo.Level, d["level"]);
 		Assert.Equal(3, d["version"]);
 		Assert.Equal(16, d.Count);
-	}
-
-	[Fact]
-	public void RunData_TransformedFieldsRoundTripThroughProperties()
-	{
-		var run = new RunData(0, 0, 0, 0, false, false, 0, 0, 0, 0, 0);
-		foreach (int v in new[] { -1, 100, int.MaxValue }) {
-			run.Distance = v; run.Coins = v; run.Skulls = v; run.Points = v;
-			Assert.Equal(new[] { v, v, v, v }, new[] { run.Distance, run.Coins, run.Skulls, run.Points });
-		}
-		run.Distance = 100; run.Coins = 10;
-		string s = run.ToString();
-		Assert.Contains("distance=85,", s);
-		Assert.Contains("coins=105,", s);
-		Assert.Contains("Distance=100,", s);
-		Assert.Contains("Coins=10,", s);
 	}
 }

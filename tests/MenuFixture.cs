@@ -45,7 +45,7 @@ public abstract class MenuFixture : IDisposable
 		errors.GetStringBuilder().Clear();
 	}
 
-	/// Statics that have no Load are reset through their fields (reported to the lead).
+	/// Statics that have no Load are reset through their fields.
 	static void SetAll(Type t, object target, object value)
 	{
 		foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | (target == null ? BindingFlags.Static : BindingFlags.Instance)))

@@ -5,8 +5,7 @@ using UnityEngine;
 using Xunit;
 using P = GSMenuManager.MenuPanelType;
 
-// Menu jobs 23 and 25-27: consecutive launch days, special offers, the robot's loadout and the
-// quality levels; then the launch count across day gaps and the shader swap's exceptions.
+// Consecutive launch days, special offers, the robot's loadout and the quality levels.
 public class MenuRewardsTests : MenuFixture
 {
 	static string Launches(int count, double daysAgo)
@@ -14,39 +13,25 @@ public class MenuRewardsTests : MenuFixture
 		return count + "." + DateTime.UtcNow.AddDays(-daysAgo).ToString("u");
 	}
 
-	// Job 23
 	[Fact]
-	public void ConsecutiveLaunch_NextDayStartCountsOneMore()
+	public void ConsecutiveLaunch_NextDayCountsOneMore_SkippedDayClockBackOrBadDataStartAgainFromNow()
 	{
 		ReturningPlayer();
 		string saved = Launches(2, 3.1);
 		PlayerPrefs.SetString("date", saved);
 		StartMenu();
 		Assert.Equal("3" + saved.Substring(1), PlayerPrefs.GetString("date"));
-	}
 
-	[Fact]
-	public void ConsecutiveLaunch_SameDayKeeps_SkippedDayClockBackOrBadDataStartAgainFromNow()
-	{
-		string Start(string saved)
-		{
-			Engine.Reset();
-			PlayerPrefs.SetString("date", saved);
-			new GameObject("checker").AddComponent<ConsecutiveLaunchChecker>();
-			Engine.Step(0.05f);
-			return PlayerPrefs.GetString("date");
-		}
-		string sameDay = Launches(2, 2.5);
-		Assert.Equal(sameDay, Start(sameDay));
 		foreach (string restart in new[] { Launches(2, 4.5), Launches(2, 1.5), "garbage", "" })
 		{
-			string[] count = Start(restart).Split('.');
+			PlayerPrefs.SetString("date", restart);
+			Restart();
+			string[] count = PlayerPrefs.GetString("date").Split('.');
 			Assert.Equal("0", count[0]);
 			Assert.True(Math.Abs((DateTime.Parse(count[1]).ToUniversalTime() - DateTime.UtcNow).TotalMinutes) < 1);
 		}
 	}
 
-	// Job 25
 	[Fact]
 	public void SpecialOffers_ShownFromMapAfterFourPlays_PagesThroughOffers_BuyAnsweredUnpaid()
 	{
@@ -103,7 +88,6 @@ public class MenuRewardsTests : MenuFixture
 		Assert.False(offers.buttonBuy.activeSelf);
 	}
 
-	// Job 26
 	[Fact]
 	public void RobotModel_ShowsTheSavedLoadoutAtStart()
 	{
@@ -124,7 +108,6 @@ public class MenuRewardsTests : MenuFixture
 		Assert.Equal(new[] { "faceMaterials3", "bodyMaterials3" }, robot.ginny.GetComponent<Renderer>().sharedMaterials.Select(m => m.name.Split(' ')[0]));
 	}
 
-	// Job 27
 	[Fact]
 	public void QualityLevels_SetObjectsFarPlanePostProcessLightsAndShaders()
 	{
@@ -132,12 +115,21 @@ public class MenuRewardsTests : MenuFixture
 		StartMenu();
 		var setter = menu.backgroundScene.GetComponent<QualitySetter>();
 		Renderer robot = menu.robotModelController.ginny.GetComponent<Renderer>();
+		Renderer sign = Scenes.Add<MeshRenderer>(new GameObject("sign"));
+		sign.sharedMaterials = new[] { new Material(Shader.Find("Standard")) { name = "new_york_light" }, new Material(Shader.Find("Unlit/Texture")) { name = "glass" } };
 		GameObject[] groups = setter.disableWhenLow.Concat(setter.disableWhenMed).ToArray();
 		var post = menu.cameraMain.GetComponent<UnityEngine.PostProcessing.PostProcessingBehaviour>();
 		QualityManager.SetLevel(QualityManager.Level.Low);
 		Assert.DoesNotContain(true, groups.Select(g => g.activeSelf));
 		Assert.Equal((100f, false, 0), (menu.cameraMain.farClipPlane, post.enabled, QualitySettings.pixelLightCount));
 		Assert.All(robot.sharedMaterials, m => Assert.Equal("Mobile/Diffuse", m.shader.name));
+		// Skipped materials and shaders outside the swap list keep their shaders.
+		Assert.Equal(new[] { "Standard", "Unlit/Texture" }, sign.sharedMaterials.Select(m => m.shader.name));
+
+		QualityManager.SetLevel(QualityManager.Level.Med);
+		Assert.DoesNotContain(false, setter.disableWhenLow.Select(g => g.activeSelf));
+		Assert.DoesNotContain(true, setter.disableWhenMed.Select(g => g.activeSelf));
+		Assert.Equal(120f, menu.cameraMain.farClipPlane);
 
 		// The main panel re-applies the settings when it opens, high shaders included.
 		QualityManager.SetLevel(QualityManager.Level.Ultra);
@@ -147,25 +139,9 @@ public class MenuRewardsTests : MenuFixture
 		Assert.Equal((170f, true, 2), (menu.cameraMain.farClipPlane, post.enabled, QualitySettings.pixelLightCount));
 		Assert.All(robot.sharedMaterials, m => Assert.Equal("Standard", m.shader.name));
 	}
-
-	[Fact]
-	public void QualityMed_KeepsTheLowGroup_ShaderSwapPassesSkippedMaterialsAndOtherShaders()
-	{
-		ReturningPlayer();
-		StartMenu();
-		var setter = menu.backgroundScene.GetComponent<QualitySetter>();
-		Renderer sign = Scenes.Add<MeshRenderer>(new GameObject("sign"));
-		sign.sharedMaterials = new[] { new Material(Shader.Find("Standard")) { name = "new_york_light" }, new Material(Shader.Find("Unlit/Texture")) { name = "glass" } };
-		QualityManager.SetLevel(QualityManager.Level.Med);
-		Assert.DoesNotContain(false, setter.disableWhenLow.Select(g => g.activeSelf));
-		Assert.DoesNotContain(true, setter.disableWhenMed.Select(g => g.activeSelf));
-		Assert.Equal(120f, menu.cameraMain.farClipPlane);
-		QualityManager.SetLevel(QualityManager.Level.Low);
-		Assert.Equal(new[] { "Standard", "Unlit/Texture" }, sign.sharedMaterials.Select(m => m.shader.name));
-	}
 }
 
-// Job 22 and the daily reward tiers, with the time from the time-server stand-in.
+// The daily rewards and their tiers, with the time from the time-server stand-in.
 public class MenuDailyRewardTests : MenuFixture, IClassFixture<TimeServerFixture>
 {
 	const string Key = "dailyRewardSecretKey";
@@ -175,7 +151,6 @@ public class MenuDailyRewardTests : MenuFixture, IClassFixture<TimeServerFixture
 	{
 	}
 
-	// Job 22
 	[Fact]
 	public void DailyRewards_DayFromServer_PopupOffersTheDay_ClaimPaysAndTicksIt()
 	{

@@ -6,8 +6,8 @@ using Xunit;
 using P = GSMenuManager.MenuPanelType;
 using S = GSPanelShop.ShopMenuSection;
 
-// Menu jobs 16-21 and 24 (shop, equipment, free gold, chests, achievements, info bar, popups), the
-// shop alert thresholds and the refusals for want of crystals.
+// The shop, equipment, free gold, chests, achievements, the info bar and the popups; the shop alert
+// thresholds and the refusals for want of crystals.
 public class MenuShopTests : MenuFixture
 {
 	static GSShopItem[] Items(GSPanelShop shop, S section)
@@ -20,7 +20,6 @@ public class MenuShopTests : MenuFixture
 		return objects.Select(o => o.activeSelf).ToArray();
 	}
 
-	// Job 16
 	[Fact]
 	public void Shop_LaunchSectionItemsCustomizationEffects_UpgradeAndBuy()
 	{
@@ -87,7 +86,6 @@ public class MenuShopTests : MenuFixture
 		Assert.False(menu.alertShop.activeSelf);
 	}
 
-	// Job 17
 	[Fact]
 	public void Equipment_SecondSlotsForCrystalsOrVideo_EquipPopupCyclesAndEquips()
 	{
@@ -149,7 +147,6 @@ public class MenuShopTests : MenuFixture
 		Assert.Equal(40, PlayerInfo.Diamonds);
 	}
 
-	// Job 18
 	[Fact]
 	public void FreeGold_SignInLikesInviteAndVideo_EachClaimedForItsCrystals()
 	{
@@ -181,11 +178,9 @@ public class MenuShopTests : MenuFixture
 		gold.OnClick_fbConnect();
 		Frames(0.1f);
 		Assert.DoesNotContain(true, ActiveOnes(claims));
-		if (!Device.IsConnected())
-			return;
 		for (int i = 1; i <= 2; i++)
 		{
-			gold.OnClick_watchVideo();
+			AdManager.ShowVideo(true);
 			Assert.True(gold.buttonClaimWatchVideo.activeSelf);
 			gold.OnClick_claimWatchedVideo();
 			Assert.Equal(55 + 5 * i, PlayerInfo.Diamonds);
@@ -195,7 +190,6 @@ public class MenuShopTests : MenuFixture
 		}
 	}
 
-	// Job 19
 	[Fact]
 	public void Chests_PricesShown_BuyingOpensAChestThatPaysItsReward()
 	{
@@ -222,7 +216,6 @@ public class MenuShopTests : MenuFixture
 		Assert.False(menu.alertChests.activeSelf);
 	}
 
-	// Job 20
 	[Fact]
 	public void Achievements_ClaimableThenClaimedThenInProgress_ClaimPaysOnceAndCountsDown()
 	{
@@ -259,7 +252,6 @@ public class MenuShopTests : MenuFixture
 		Assert.False(menu.alertCounterAchievements.gameObject.activeSelf);
 	}
 
-	// Job 21
 	[Fact]
 	public void PlayerInfoBar_AmountsFlashOnRise_PlusButtonsHiddenUnderPopups_AddOpensShop()
 	{
@@ -297,7 +289,6 @@ public class MenuShopTests : MenuFixture
 		Assert.True(shop.shopSections[(int)S.Premium].activeSelf);
 	}
 
-	// Job 24
 	[Fact]
 	public void YesNoAndNoMoneyPopups_AnswerOnceAndLeadToThePremiumShop()
 	{
@@ -316,10 +307,8 @@ public class MenuShopTests : MenuFixture
 		Assert.False(PlayerInfo.TryToSpendCoins(1));
 		var noMoney = Popup<GSPopupNoMoney>(GSPopup.Type.NoMoney);
 		Assert.True(noMoney.gameObject.activeSelf);
-		Frames(0.1f);
-		Assert.Equal(Device.IsConnected() ? "TAP HERE" : "NO CONNECTION", noMoney.tapHereText.text);
-		noMoney.OnVideoClick();
-		Assert.Equal(Device.IsConnected() ? 100 : 0, PlayerInfo.Diamonds);
+		AdManager.ShowVideo(true);
+		Assert.Equal(100, PlayerInfo.Diamonds);
 		noMoney.OnShopClick();
 		Assert.False(menu.popupsManager.IsAnyPopupVisible());
 		Assert.Equal(P.Shop, menu.GetActivePanel());

@@ -5,8 +5,8 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using P = GSMenuManager.MenuPanelType;
 
-// Menu jobs 10-15: the menu's start, panel navigation, the main panel and Play, survival, the
-// chapter map and the tasks panel.
+// The menu's start, panel navigation, the main panel and Play, survival, the chapter map and the
+// tasks panel.
 public class MenuTests : MenuFixture
 {
 	static DWMission Mission(int chapterId, int index)
@@ -34,7 +34,6 @@ public class MenuTests : MenuFixture
 		return seen;
 	}
 
-	// Job 10
 	[Fact]
 	public void FirstStart_ShowsTheComic_ThenTheFirstTutorialStep()
 	{
@@ -86,7 +85,6 @@ public class MenuTests : MenuFixture
 		Assert.False(menu.popupsManager.IsAnyPopupVisible());
 	}
 
-	// Job 11
 	[Fact]
 	public void Navigation_OnePanelAtATime_BackButtonPaths_SharedButtons()
 	{
@@ -126,7 +124,6 @@ public class MenuTests : MenuFixture
 		Assert.Equal(P.Equipment, menu.GetActivePanel());
 	}
 
-	// Job 12
 	[Fact]
 	public void MainPanel_ShowsEnergyAndLevel_PlayGoesToGameModeOrThroughLoaderToGame()
 	{
@@ -154,7 +151,6 @@ public class MenuTests : MenuFixture
 		Assert.Equal(DWChapters.TUTORIAL_ID, DWChapters.selectedChapter.ID);
 	}
 
-	// Job 13
 	[Fact]
 	public void Survival_SpendsEnergyAndStartsTheGameWithoutChapter()
 	{
@@ -199,7 +195,6 @@ public class MenuTests : MenuFixture
 		Assert.Equal(0, DWEnergyManager.energy);
 	}
 
-	// Job 14
 	[Fact]
 	public void ChapterMap_LocksFogAndMarker_TapOnOpenChapterChoosesIt()
 	{
@@ -224,7 +219,6 @@ public class MenuTests : MenuFixture
 		Assert.Equal(1, DWChapters.selectedChapter.ID);
 	}
 
-	// Job 15
 	[Fact]
 	public void TasksPanel_MissionsRewardsTick_AndBlinkingReminder()
 	{
