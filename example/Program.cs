@@ -8,6 +8,8 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Scenes.Register();
+		// The menu starts the global helpers; a Game scene loaded first needs them too.
+		Global.Init();
 		SceneManager.LoadScene(args.Length > 0 ? args[0] : "Menu");
 		Host.Frames(0.5f);
 		Host.Run(Console.In, Console.Out);

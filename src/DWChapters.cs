@@ -14,13 +14,13 @@ public static class DWChapters
 			new DWMission[] { new DWMission(101, DWMission.Type.KillMutants, 1), new DWMission(102, DWMission.Type.KillMutants, 3), new DWMission(103, DWMission.Type.CollectCoins, 3) }),
 		new DWChapter(1, "DOWNTOWN", false,
 			new GSReward[] { new GSReward(GSRewardType.Coins, 2000), new GSReward(GSRewardType.BulletsRegular, 500) },
-			new DWMission[] { new DWMission(111, DWMission.Type.KillMutants, 10), new DWMission(112, DWMission.Type.CollectCoins, 10), new DWMission(113, DWMission.Type.SpendCoins, 100) }),
+			new DWMission[] { new DWMission(111, DWMission.Type.KillMutants, 10), new DWMission(112, DWMission.Type.CollectCoins, 10), new DWMission(113, DWMission.Type.SpendCoins, 10) }),
 		new DWChapter(2, "HARBOR", false,
 			new GSReward[] { new GSReward(GSRewardType.Crystals, 100), new GSReward(GSRewardType.BulletsPiercing, 300) },
-			new DWMission[] { new DWMission(121, DWMission.Type.KillMutants, 15), new DWMission(122, DWMission.Type.CollectCoins, 15), new DWMission(123, DWMission.Type.SpendCoins, 300) }),
+			new DWMission[] { new DWMission(121, DWMission.Type.KillMutants, 15), new DWMission(122, DWMission.Type.CollectCoins, 15), new DWMission(123, DWMission.Type.SpendCoins, 20) }),
 		new DWChapter(3, "FACTORY", true,
 			new GSReward[] { new GSReward(GSRewardType.Coins, 5000), new GSReward(GSRewardType.Crystals, 200) },
-			new DWMission[] { new DWMission(131, DWMission.Type.KillMutants, 20), new DWMission(132, DWMission.Type.CollectCoins, 20), new DWMission(133, DWMission.Type.SpendCoins, 500) })
+			new DWMission[] { new DWMission(131, DWMission.Type.KillMutants, 20), new DWMission(132, DWMission.Type.CollectCoins, 20), new DWMission(133, DWMission.Type.SpendCoins, 30) })
 	};
 
 	public static void Load()

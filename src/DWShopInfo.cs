@@ -22,11 +22,12 @@ public static class DWShopInfo
 	};
 
 	/// <summary>
-	/// Coins for one pack of a bullet kind, in the shop and when the weapon buys ammo in a run.
+	/// Coins for one pack of a bullet kind, in the shop and when the weapon buys ammo in a run;
+	/// -1 for Unlimited, which is not sold.
 	/// </summary>
 	public static readonly Dictionary<BulletType, int> bulletPriceNormal = new Dictionary<BulletType, int> {
-		{ BulletType.Basic, 100 }, { BulletType.Piercing, 200 }, { BulletType.Explo, 300 }, { BulletType.Unlimited, 1000 },
-		{ BulletType.BasicPack, 800 }, { BulletType.PiercingPack, 1600 }, { BulletType.ExploPack, 2400 }
+		{ BulletType.Basic, 10 }, { BulletType.Piercing, 20 }, { BulletType.Explo, 30 }, { BulletType.Unlimited, -1 },
+		{ BulletType.BasicPack, 80 }, { BulletType.PiercingPack, 160 }, { BulletType.ExploPack, 240 }
 	};
 
 	public static readonly Dictionary<BulletType, int> bulletAmountInPack = new Dictionary<BulletType, int> {

@@ -56,7 +56,10 @@ public sealed class GSPanelEquipment : DWMenuPane
 
     public void PlayClick()
     {
-        GSMenuManager.instance.PlayGame();
+        if (GSMenuManager.instance.GetChosenChapter() != -1)
+            GSMenuManager.instance.PlayGame();
+        else
+            GSMenuManager.instance.ShowPanel(GSMenuManager.MenuPanelType.GameMode);
     }
     
     public void UnlockSecondWepClick()

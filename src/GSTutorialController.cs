@@ -1,7 +1,8 @@
 /*
  * Leads a new player through the game one step at a time. The current step is saved; PlayTutorial
  * shows the hint only when asked for that step, over the given target if there is one, and a tap
- * on the hint finishes the step and moves on to the next. END means the tutorial is over.
+ * on the hint finishes the step and moves on to the next. A request for the step after the one on
+ * screen is kept and shown once that hint is tapped. END means the tutorial is over.
  */
 using UnityEngine;
 
@@ -32,6 +33,8 @@ public class GSTutorialController : MonoBehaviour
 	public GameObject hint;
 
 	private TutorialStep currentStep;
+	private TutorialStep? keptStep;
+	private GameObject keptTarget;
 
 	void Awake()
 	{
@@ -42,6 +45,11 @@ public class GSTutorialController : MonoBehaviour
 
 	public void PlayTutorial(TutorialStep step, GameObject target)
 	{
+		if (step == currentStep + 1 && hint.activeSelf)
+		{
+			keptStep = step;
+			keptTarget = target;
+		}
 		if (step != currentStep)
 			return;
 
@@ -56,6 +64,9 @@ public class GSTutorialController : MonoBehaviour
 		currentStep++;
 		PlayerPrefs.SetInt("tutorialStep", (int)currentStep);
 		PlayerPrefs.Save();
+		if (keptStep == currentStep)
+			PlayTutorial(currentStep, keptTarget);
+		keptStep = null;
 	}
 
 	public TutorialStep GetCurrentStep()

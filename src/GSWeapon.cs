@@ -477,7 +477,8 @@ public class GSWeapon : MonoBehaviour
 	/// <summary>
 	/// Order each frame: advance pending special countdowns, start a newly requested special, then
 	/// fire guns until the budget is spent, then drop the gun input. Gun input is single-frame and
-	/// must be requested again each frame; special input stays set until it succeeds.
+	/// must be requested again each frame; special input stays set until it succeeds, or is dropped
+	/// when its support is not owned.
 	/// </summary>
 	private void CheckForFire()
 	{
@@ -503,6 +504,12 @@ public class GSWeapon : MonoBehaviour
 				timerWaveCountdown = -1;
 			}
 		}
+
+		// A throw with none of its support owned is refused and its input dropped.
+		if (rocketInput && !HasEnoughSupport(SupportType.Grenade))
+			rocketInput = false;
+		if (waveInput && !HasEnoughSupport(SupportType.Molotov))
+			waveInput = false;
 
 		// The grenade is tried before the molotov, so a molotov requested in the same frame is
 		// dropped when the grenade starts.

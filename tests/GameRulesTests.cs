@@ -53,11 +53,11 @@ public class GameRulesTests
 	{
 		GameController game = StartGame();
 		PlayerInfo.bulletsNormal = 0;
-		game.coinsThisRun = 99;
+		game.coinsThisRun = 9;
 		game.weapon.TriggerPrimaryFire();
 		Engine.Step(Frame);
 		Assert.Equal(0, PlayerInfo.bulletsNormal);
-		Assert.Equal(99, game.coinsThisRun);
+		Assert.Equal(9, game.coinsThisRun);
 		Assert.Equal(0f, game.weapon.primaryHeat);
 
 		game.coinsThisRun = 150;
@@ -139,6 +139,14 @@ public class GameRulesTests
 		Assert.Equal(0, PlayerInfo.GetSupportAmount(SupportType.Molotov));
 		Assert.All(mutants, z => Assert.True(z.isDead));
 		Assert.True(game.weapon.wave.activeSelf);
+
+		// With none owned the throw is refused and its input dropped, not kept for a later grenade.
+		game.weapon.TriggerRocket();
+		Run(0.1f);
+		Assert.Equal(0, PlayerInfo.GetSupportAmount(SupportType.Grenade));
+		PlayerInfo.AddSupport(SupportType.Grenade, 1);
+		Run(0.6f);
+		Assert.Equal(1, PlayerInfo.GetSupportAmount(SupportType.Grenade));
 	}
 
 	[Fact]
@@ -307,6 +315,26 @@ public class GameRulesTests
 		Assert.True(game.health.health > 0f);
 		Assert.True(chapter.safeZoneReached());
 		Assert.True(game.popupRunTasksSummary.objectTickLevelCompleted.activeSelf);
+	}
+
+	[Fact]
+	public void Downtown_PlayedToItsEnd_WithOnePackBoughtFromTheRunsCoins_IsCompleted_AndOpensHarbor()
+	{
+		DWChapter chapter = DWChapters.selectedChapter = DWChapters.GetChapterById(1);
+		GameController game = StartGame();
+		game.health.Invulnerability(1000f);
+		bool bought = false;
+		Assert.True(Run(300f, () => game.popupRunTasksSummary.gameObject.activeSelf, () =>
+		{
+			game.weapon.TriggerPrimaryFire();
+			if (!bought && game.coinsThisRun >= DWShopInfo.bulletPriceNormal[BulletType.Basic])
+			{
+				game.weapon.BuyBulletsWithClick();
+				bought = true;
+			}
+		}));
+		Assert.True(chapter.isCompleted());
+		Assert.True(DWChapters.GetChapterById(2).isUnlocked());
 	}
 
 	[Fact]

@@ -316,6 +316,13 @@ public class GameTests
 		Assert.Equal(new[] { "CRYSTALS", "100", "PIERCING BULLETS", "300" },
 			new[] { popup.textReward1Name.text, popup.textReward1Amount.text, popup.textReward2Name.text, popup.textReward2Amount.text });
 		Assert.True(GSTutorialController.instance.IsTutorialActive());
+		// Its second step, asked for while the first is on screen, follows the tap on the first.
+		GSTutorialController.instance.OnClickHint();
+		Assert.True(GSTutorialController.instance.IsTutorialActive());
+		Assert.Equal(GSTutorialController.TutorialStep.ClickHideSecondCompleted, GSTutorialController.instance.GetCurrentStep());
+		GSTutorialController.instance.OnClickHint();
+		Assert.False(GSTutorialController.instance.IsTutorialActive());
+		Assert.Equal(GSTutorialController.TutorialStep.ClickUpgradeFirstWeapon, GSTutorialController.instance.GetCurrentStep());
 	}
 
 	// ---- helpers ----

@@ -38,13 +38,15 @@ public class MenuShopTests : MenuFixture
 		GSShopItem basic = Items(shop, S.Ammo)[0];
 		basic.OnClickBuyPremium();
 		Assert.Equal(1100, PlayerInfo.GetAmmoAmount(BulletType.Basic));
-		Assert.Equal(600, PlayerInfo.Coins);
+		Assert.Equal(690, PlayerInfo.Coins);
+		// Unlimited ammo has no price and is not sold.
+		Assert.False(Items(shop, S.Ammo)[(int)BulletType.Unlimited].buttonBuyPremium.gameObject.activeSelf);
 
 		shop.SetActiveSection(S.Weapons);
 		GSShopItem first = Items(shop, S.Weapons)[0];
 		first.OnClickUpgradeRegular();
 		Assert.Equal(2, PlayerInfo.GetWeaponLevel(WeaponType.RadiatorBlaster));
-		Assert.Equal(100, PlayerInfo.Coins);
+		Assert.Equal(190, PlayerInfo.Coins);
 		Assert.Equal("LEVEL 2", first.textLevel.text);
 		GSShopItem locked = Items(shop, S.Weapons)[5];
 		Assert.True(locked.objectLocked.activeSelf);

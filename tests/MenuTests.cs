@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 using P = GSMenuManager.MenuPanelType;
 
@@ -138,6 +139,9 @@ public class MenuTests : MenuFixture
 
 		main.OnClickPlay();
 		Assert.Equal(P.GameMode, menu.GetActivePanel());
+		menu.ShowPanel(P.Equipment);
+		Panel<GSPanelEquipment>(P.Equipment).PlayClick();
+		Assert.Equal(P.GameMode, menu.GetActivePanel());
 		Assert.Equal(7, DWEnergyManager.energy);
 
 		menu.SelectStage(DWChapters.TUTORIAL_ID);
@@ -193,6 +197,17 @@ public class MenuTests : MenuFixture
 		Frames(0.2f);
 		Assert.Equal("Menu", SceneManager.GetActiveScene().name);
 		Assert.Equal(0, DWEnergyManager.energy);
+
+		// The main panel's Play is refused as well, and the menu works again once the popup is closed.
+		menu.popupsManager.HideAllPopups();
+		menu.ShowPanel(P.Main);
+		Button[] buttons = Object.FindObjectsOfType<Button>().Where(b => b.gameObject.activeInHierarchy && b.interactable).ToArray();
+		Panel<GSPanelMain>(P.Main).OnClickPlay();
+		Frames(4f);
+		Assert.True(Shown(GSPopup.Type.LowEnergy));
+		menu.popupsManager.HideAllPopups();
+		Assert.False(menu.hardwareBackButtonBlocked);
+		Assert.All(buttons, b => Assert.True(b.interactable));
 	}
 
 	[Fact]
