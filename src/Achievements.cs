@@ -13,8 +13,8 @@ public static class Achievements
 	}
 
 	static readonly Achievement[] achievements = {
-		new Achievement(Type.KillMutants, "MUTANT HUNTER", "Kill {0} mutants", new int[] { 5, 100, 1000 }, Crystals(10, 25, 50)),
-		new Achievement(Type.CollectCoins, "COLLECTOR", "Collect {0} coins", new int[] { 50, 1000, 10000 }, Crystals(10, 25, 50)),
+		new Achievement(Type.KillMutants, "MUTANT HUNTER", "Kill {0} mutants", new int[] { 3, 100, 1000 }, Crystals(10, 25, 50)),
+		new Achievement(Type.CollectCoins, "COLLECTOR", "Collect {0} coins", new int[] { 3, 1000, 10000 }, Crystals(10, 25, 50)),
 		new Achievement(Type.ScorePoints, "HIGH SCORER", "Score {0} points", new int[] { 500, 10000, 100000 }, Crystals(10, 25, 50))
 	};
 

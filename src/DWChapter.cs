@@ -95,7 +95,7 @@ public class DWChapter
 	public void UpdateMissions(int coinsSpent)
 	{
 		int killed = GameController.instance.GetZombiesKilled();
-		int collected = GameController.instance.coinsThisRun;
+		int collected = GameController.instance.GetCoinsCollected();
 		for (int i = 0; i < missionIds.Length; i++)
 			DWMission.GetMissionByID(missionIds[i]).AddResult(killed, collected, coinsSpent);
 	}

@@ -50,6 +50,8 @@ public class GameController : MonoBehaviour {
 
 	private int zombiesKilled;
 
+	private int coinsCollected;
+
 	private bool running;
 
 	private float runStartTime;
@@ -121,6 +123,7 @@ public class GameController : MonoBehaviour {
 		GSReward reward = enemy.GetReward();
 		if (reward.rewardType == GSRewardType.Coins) {
 			coinsThisRun += reward.amountOrId;
+			coinsCollected += reward.amountOrId;
 			UpdateCoins();
 		}
 	}
@@ -152,6 +155,13 @@ public class GameController : MonoBehaviour {
 
 	public int GetZombiesKilled() {
 		return zombiesKilled;
+	}
+
+	/// <summary>
+	/// Coins collected in this run, the ones spent on ammo since included.
+	/// </summary>
+	public int GetCoinsCollected() {
+		return coinsCollected;
 	}
 
 	public int GetMultipliedCoinsThisRun() {

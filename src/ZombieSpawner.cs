@@ -1,6 +1,8 @@
 /*
  * Puts pooled mutants on the road ahead of the player and keeps the list of the living ones. Each
- * new street brings a wave of mutantsPerStreet. Once the run has started, every spawnInterval
+ * new street brings a wave of mutantsPerStreet; in a chapter's limited-length level every street's
+ * wave is all of the level's mutants still to come, so that the level holds exactly levelMutants
+ * and none is lost at a street's end. Once the run has started, every spawnInterval
  * seconds one of the wave is placed on a free spawnable anchor of a road piece that lies ahead on
  * the player's line, under the town's spawnables anchor so it moves with the road. The weapons
  * take their targets from here, nearest first, each at most once per shot.
@@ -67,7 +69,8 @@ public class ZombieSpawner : MonoBehaviour {
 	}
 
 	public void ChangeStreet() {
-		streetMutants = mutantsPerStreet;
+		bool limitedLevel = !GameController.instance.survivalMode && TutorialManager.currentState != TutorialState.InProgress;
+		streetMutants = limitedLevel ? levelMutants - spawnedMutants : mutantsPerStreet;
 		usedAnchors.Clear();
 	}
 

@@ -318,22 +318,25 @@ public class GameRulesTests
 	}
 
 	[Fact]
-	public void Downtown_PlayedToItsEnd_WithOnePackBoughtFromTheRunsCoins_IsCompleted_AndOpensHarbor()
+	public void Downtown_PlayedToItsEnd_SpendingAllItsCoinsOnAmmo_HoldsItsMutants_IsCompleted_AndOpensHarbor()
 	{
 		DWChapter chapter = DWChapters.selectedChapter = DWChapters.GetChapterById(1);
-		GameController game = StartGame();
-		game.health.Invulnerability(1000f);
-		bool bought = false;
-		Assert.True(Run(300f, () => game.popupRunTasksSummary.gameObject.activeSelf, () =>
+		// Two runs in a row, every mutant shot: each level holds exactly its mutants.
+		for (int run = 0; run < 2; run++)
 		{
-			game.weapon.TriggerPrimaryFire();
-			if (!bought && game.coinsThisRun >= DWShopInfo.bulletPriceNormal[BulletType.Basic])
+			GameController game = StartGame();
+			game.health.Invulnerability(1000f);
+			Assert.True(Run(300f, () => game.popupRunTasksSummary.gameObject.activeSelf, () =>
 			{
-				game.weapon.BuyBulletsWithClick();
-				bought = true;
-			}
-		}));
-		Assert.True(chapter.isCompleted());
+				game.weapon.TriggerPrimaryFire();
+				if (game.coinsThisRun >= DWShopInfo.bulletPriceNormal[BulletType.Basic])
+					game.weapon.BuyBulletsWithClick();
+			}));
+			Assert.Equal(game.zombieSpawner.levelMutants, game.GetZombiesKilled());
+			// Every coin of the run went on ammo, and still counts as collected.
+			Assert.Equal(0, game.coinsThisRun);
+			Assert.True(chapter.isCompleted());
+		}
 		Assert.True(DWChapters.GetChapterById(2).isUnlocked());
 	}
 

@@ -219,17 +219,32 @@ public class MenuShopTests : MenuFixture
 	}
 
 	[Fact]
-	public void Achievements_ClaimableThenClaimedThenInProgress_ClaimPaysOnceAndCountsDown()
+	public void Achievements_TutorialClaimsTheFirst_ClaimableThenClaimedThenInProgress_ClaimPaysOnceAndCountsDown()
 	{
+		// The tutorial's last step, after a tutorial run's 3 kills and 3 coins: its hint sits on the
+		// first tile's claim button, which pays.
 		ReturningPlayer();
+		PlayerPrefs.SetInt("tutorialStep", (int)GSTutorialController.TutorialStep.ClickClaimCrystals);
+		Stats.totalKills = Stats.totalCoins = 3;
+		StartMenu();
+		var panel = Panel<GSPanelAchievements>(P.Achievements);
+		menu.ShowPanel(P.Achievements);
+		Frames(0.2f);
+		GSAchievementTile first = panel.scrollboxContent.GetComponentInChildren<GSAchievementTile>();
+		Assert.True(menu.tutorialController.hint.activeSelf);
+		Assert.Equal(first.buttonClaim.transform.position, menu.tutorialController.hint.transform.position);
+		Assert.True(first.buttonClaim.interactable);
+		first.OnClickClaim();
+		Assert.Equal(10, PlayerInfo.Diamonds);
+		menu.tutorialController.OnClickHint();
+		Assert.Equal(GSTutorialController.TutorialStep.END, menu.tutorialController.GetCurrentStep());
+
 		Stats.totalKills = 150;
 		Stats.totalCoins = 60;
-		StartMenu();
-		Assert.True(Achievements.GetByType(Achievements.Type.KillMutants).Claim(0));
+		Achievements.RefreshTiers();
 		menu.Refresh();
 		Assert.Equal("2", menu.alertCounterAchievements.textCount.text);
 
-		var panel = Panel<GSPanelAchievements>(P.Achievements);
 		(Achievements.Type, int)[] Order()
 		{
 			menu.ShowPanel(P.Main);
