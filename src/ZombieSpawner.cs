@@ -4,7 +4,9 @@
  * wave is all of the level's mutants still to come, so that the level holds exactly levelMutants
  * and none is lost at a street's end. Once the run has started, every spawnInterval
  * seconds one of the wave is placed on a free spawnable anchor of a road piece that lies ahead on
- * the player's line, under the town's spawnables anchor so it moves with the road. The weapons
+ * the player's line, under the town's spawnables anchor so it moves with the road. In a limited
+ * level the mutants come along the road, at most one on each road piece, so that the level's road
+ * (one piece for each mutant still to come) and its mutants run out together. The weapons
  * take their targets from here, nearest first, each at most once per shot.
  */
 using System.Collections.Generic;
@@ -41,6 +43,7 @@ public class ZombieSpawner : MonoBehaviour {
 	private Transform spawnParent;
 	private Transform player;
 	private bool running;
+	private bool limitedLevel;
 	private int streetMutants;
 	private int spawnedMutants;
 	private float spawnTimer;
@@ -69,7 +72,7 @@ public class ZombieSpawner : MonoBehaviour {
 	}
 
 	public void ChangeStreet() {
-		bool limitedLevel = !GameController.instance.survivalMode && TutorialManager.currentState != TutorialState.InProgress;
+		limitedLevel = !GameController.instance.survivalMode && TutorialManager.currentState != TutorialState.InProgress;
 		streetMutants = limitedLevel ? levelMutants - spawnedMutants : mutantsPerStreet;
 		usedAnchors.Clear();
 	}
@@ -86,6 +89,8 @@ public class ZombieSpawner : MonoBehaviour {
 			return;
 		spawnTimer = spawnInterval;
 		foreach (RoadSegment segment in FindObjectsOfType(typeof(RoadSegment)) as RoadSegment[]) {
+			if (limitedLevel && System.Array.Exists(segment.spawnableAnchors, usedAnchors.Contains))
+				continue;
 			foreach (Transform anchor in segment.spawnableAnchors) {
 				Vector3 offset = anchor.position - player.position;
 				if (!usedAnchors.Contains(anchor) && offset.z > minSpawnDistance && offset.z < maxSpawnDistance && Mathf.Abs(offset.x) < lineWidth) {

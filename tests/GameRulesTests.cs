@@ -321,7 +321,8 @@ public class GameRulesTests
 	public void Downtown_PlayedToItsEnd_SpendingAllItsCoinsOnAmmo_HoldsItsMutants_IsCompleted_AndOpensHarbor()
 	{
 		DWChapter chapter = DWChapters.selectedChapter = DWChapters.GetChapterById(1);
-		// Two runs in a row, every mutant shot: each level holds exactly its mutants.
+		// Two runs in a row, every mutant shot: each level holds exactly its mutants, and they come
+		// along its road, so the run lasts long enough for the fly power to charge.
 		for (int run = 0; run < 2; run++)
 		{
 			GameController game = StartGame();
@@ -333,6 +334,7 @@ public class GameRulesTests
 					game.weapon.BuyBulletsWithClick();
 			}));
 			Assert.Equal(game.zombieSpawner.levelMutants, game.GetZombiesKilled());
+			Assert.Equal(1f, game.specialPowers.flyReady);
 			// Every coin of the run went on ammo, and still counts as collected.
 			Assert.Equal(0, game.coinsThisRun);
 			Assert.True(chapter.isCompleted());
