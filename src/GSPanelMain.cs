@@ -78,12 +78,13 @@ public class GSPanelMain : MonoBehaviour
 		// -1 means no chapter is chosen. Without energy PlayGame refuses at once with the Low
 		// Energy popup and nothing is blocked. Otherwise buttons and the back key stay blocked for
 		// the 3.5 s the animation runs before PlayGame, so a second tap cannot start the game twice.
-		if (GSMenuManager.instance.GetChosenChapter() != -1 && !DWEnergyManager.CanUseEnergy(1))
+		if (GSMenuManager.instance.GetChosenChapter() != -1)
 		{
-			GSMenuManager.instance.PlayGame();
-		}
-		else if (GSMenuManager.instance.GetChosenChapter() != -1)
-		{
+			if (!DWEnergyManager.CanUseEnergy(1))
+			{
+				GSMenuManager.instance.PlayGame();
+				return;
+			}
             GSTutorialController.instance.HideTutorialElements();
 			DisableButtons();
 			GSMenuManager.instance.hardwareBackButtonBlocked = true;
