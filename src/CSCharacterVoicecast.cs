@@ -214,7 +214,6 @@ public class CSCharacterVoicecast : MonoBehaviour
         // Availability is recomputed right before the check, from the timers as CalculateTimes
         // last left them.
         UpdateVoicecastsStatus();
-        voicecastGlobalCooldown = soundEffect.length;
 
         // Example for IncomingWave (cooldown 10 s, cap 3): plays at 0, 10 and 20 s pass, and a
         // request at 30 s is refused because the count is 3 and the window opened at 0 s still has

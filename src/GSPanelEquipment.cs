@@ -91,11 +91,13 @@ public sealed class GSPanelEquipment : DWMenuPane
     /// </summary>
     void DailyUnlock2ndWeaponClick()
     {
+        StopCoroutine("GiveReward");
         StartCoroutine("GiveReward", 0);
     }
 
     void DailyUnlock2ndSupportClick()
     {
+        StopCoroutine("GiveReward");
         StartCoroutine("GiveReward", 1);
     }    
 

@@ -287,6 +287,7 @@ public class GSPanelFreeGold : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         videoClaimed.SetActive(false);
         videoClaimed.GetComponent<Image>().color = starting;
+        videoClaimed.GetComponent<Image>().CrossFadeColor(starting, 0f, false, true);
 
     }
 

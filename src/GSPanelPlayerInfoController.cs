@@ -322,10 +322,11 @@ public class GSPanelPlayerInfoController : MonoBehaviour
 		if (!hideAllPlusButtons)
 		{
 			// The coroutine sets hideAllPlusButtons before its first yield, so the next frame does
-			// not start another one.
+			// not start another one. It runs on the menu manager, so it still brings the buttons
+			// back when this bar is switched off while the popup shows.
 			if (IsAnyPopupDisplayed())
 			{
-				StartCoroutine(HideAllPlusButtonsWhileAnyPopupIsDisplayed());
+				GSMenuManager.instance.StartCoroutine(HideAllPlusButtonsWhileAnyPopupIsDisplayed());
 			}
 		}
 	}

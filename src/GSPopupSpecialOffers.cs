@@ -57,6 +57,7 @@ public class GSPopupSpecialOffers : GSPopup
 			}
 		}
 		this.objectSkinLabel.SetActive(false);
+		this.buttonBuy.SetActive(true);
 		// Rewards beyond the number of icons are dropped.
 		for (int k = 0; k < offerParams.rewards.Length; k++)
 		{
@@ -159,7 +160,7 @@ public class GSPopupSpecialOffers : GSPopup
 			}
 		}
 		// The id labels of every icon a reward can occupy are then hidden.
-		for (int n = 0; n < offerParams.rewards.Length; n++)
+		for (int n = 0; n < offerParams.rewards.Length && n < this.rewardIcons.Length; n++)
 		{
 			this.rewardIcons[n].textId.gameObject.SetActive(false);
 		}

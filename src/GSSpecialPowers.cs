@@ -323,6 +323,7 @@ public class GSSpecialPowers : MonoBehaviour
         GameController.instance.weapon.UnblockShooting(flyTimer);
 
         flyTimer = 0;
+        canFlyBeStopped = false;
         damageReductionMultiplier = 1f;
 
         GameController.instance.RecountGameParameters();

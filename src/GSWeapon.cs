@@ -255,12 +255,14 @@ public class GSWeapon : MonoBehaviour
 
 
 	/// <summary>
-	/// Besides zeroing heating through SetWeaponsStats, the flag makes CalmingAndTiming skip all
-	/// cooling from now on.
+	/// Besides zeroing heating through SetWeaponsStats, it cools both guns and lifts an overheat lock
+	/// at once, and the flag makes CalmingAndTiming skip all cooling from now on.
 	/// </summary>
 	public void ActivateNoOverheat()
 	{
 		noOverheat = true; 
+		primaryHeat = secondaryHeat = 0;
+		primaryCanShoot = secondaryCanShoot = true;
 		SetWeaponsStats();
 	}
 
@@ -555,11 +557,14 @@ public class GSWeapon : MonoBehaviour
 	/// <summary>
 	/// Cooling for both guns: once a calming timer reaches zero or below, heat drops at calmingRate
 	/// per second. Reaching zero heat clears the overheat lock. Example: with a calming rate of 1,
-	/// full heat of 1.0 clears one second after the timer expires.
+	/// full heat of 1.0 clears one second after the timer expires. The test cyclers' timers count
+	/// down here too.
 	/// </summary>
 	private void CalmingAndTiming()
 	{
-		// With noOverheat set, heat and the lock stay exactly as they were when it was set.
+		incrementPrimaryWeaponTimer -= Time.deltaTime;
+		incrementSecondaryWeaponTimer -= Time.deltaTime;
+		// With noOverheat set, heat stays at the zero that ActivateNoOverheat left.
 		if (noOverheat )
 			return;
 

@@ -1,9 +1,9 @@
 /*
  * Applies the current QualityManager level to the scene by switching two groups of objects on or
  * off, setting the camera's far clip plane, turning post-processing on or off and capping
- * per-pixel lights, with Low and Med also asking CSShaderChanger for low-quality shaders. Awake
- * caches components from the camera, and Start applies the level once and then subscribes, so
- * every later level change reruns the same method.
+ * per-pixel lights, with Low and Med also asking CSShaderChanger for low-quality shaders and High
+ * and Ultra for high-quality ones. Awake caches components from the camera, and Start applies the
+ * level once and then subscribes, so every later level change reruns the same method.
  */
 using UnityEngine;
 
@@ -113,6 +113,9 @@ public class QualitySetter : MonoBehaviour {
                 SetPostprocess(false);
 
                 QualitySettings.pixelLightCount = 1;
+                // A game scene started on its own, without the menu, has no shader changer.
+                if (CSShaderChanger.instance != null)
+                    CSShaderChanger.instance.SetShaders(CSShaderChanger.ShaderQuality.HIGH);
                 break;
             case QualityManager.Level.Ultra:
                 for (int i = 0; i < disableWhenLow.Length; i++) {
@@ -132,6 +135,8 @@ public class QualitySetter : MonoBehaviour {
                 SetFarPlane(170);
 
                 QualitySettings.pixelLightCount = 2;
+                if (CSShaderChanger.instance != null)
+                    CSShaderChanger.instance.SetShaders(CSShaderChanger.ShaderQuality.HIGH);
                 break;
         }
     }

@@ -100,9 +100,9 @@ public class TownBuilder : MonoBehaviour {
 	public void BuildFirstStreet() {
 		this.isFirstStreet = true;
 
-		// The tutorial street is built only when the tutorial state is InProgress; every other
-		// state builds a normal or limited-length street.
-		if (TutorialManager.currentState != TutorialState.InProgress || TutorialManager.currentState == TutorialState.Retaking)
+		// The tutorial street is built when the tutorial state is InProgress or Retaking; every
+		// other state builds a normal or limited-length street.
+		if (TutorialManager.currentState != TutorialState.InProgress && TutorialManager.currentState != TutorialState.Retaking)
 		{
 			if (this.limitedLengthMode)
 			{
@@ -314,6 +314,8 @@ public class TownBuilder : MonoBehaviour {
 	void ClearAll() {
 		ClearStreet(lastSegments);
 		ClearStreet(currentSegments);
+		ClearStreet(additionalStraigthSegments);
+		nextSegmentStart = null;
 		zombieSpawner.ClearAll();
 	}
 

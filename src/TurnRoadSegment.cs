@@ -215,8 +215,7 @@ public class TurnRoadSegment : RoadSegment {
     }
 
 	public void PlayerCanTurnIntersection() {
-        if (loggingEnabled)
-            EventExtensions.EventExtensions.Fire(TurnIntersectionAvaiableEvent);
+        EventExtensions.EventExtensions.Fire(TurnIntersectionAvaiableEvent);
         
     }
 

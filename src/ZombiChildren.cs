@@ -99,7 +99,7 @@ public class ZombiChildren : DWEnemy {
             // Atan2(x, z) gives the yaw about the up axis in degrees, so a direction of (1, 0, 1)
             // gives 45.
             float targetAngAttack = Mathf.Atan2(directionAttack.x, directionAttack.z) * Mathf.Rad2Deg;
-            transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.AngleAxis(targetAngAttack, Vector3.up), speed * Time.fixedDeltaTime);
+            transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.AngleAxis(targetAngAttack, Vector3.up), speed * Time.deltaTime);
             animator.SetFloat(MOVE, 0f);
             Berling();
         }
@@ -228,6 +228,7 @@ public class ZombiChildren : DWEnemy {
     {
 		this.player = player;
 		isDead = false;
+		behind = isBehing = false;
 		targeting = true;
         _hp = hp;
     }
@@ -244,11 +245,14 @@ public class ZombiChildren : DWEnemy {
 	}
 
     /// <summary>
-    /// Needs either mother or boss to be set. CancelInvoke first drops any pending Return, then the
-    /// delayed Return lets the particle play before the enemy goes back to the pool.
+    /// Needs either mother or boss to be set, and does nothing for an enemy already dead. CancelInvoke
+    /// first drops any pending Return, then the delayed Return lets the particle play before the
+    /// enemy goes back to the pool.
     /// </summary>
     protected override void Die()
     {
+        if (isDead)
+            return;
         particle.SetActive(true);
         particle.gameObject.GetComponent<ParticleSystem>().Play();
         CancelInvoke();

@@ -34,6 +34,12 @@ public class GameRulesTests
 		Assert.Equal(1f, gun.primaryHeat);
 		Assert.True(Run(2f, () => bullets - PlayerInfo.bulletsNormal > spent, gun.TriggerPrimaryFire));
 		Assert.InRange(Time.time - overheated, 3.2f, 3.35f);
+
+		// The no-overheat power lifts a lock that is on.
+		Assert.True(Run(4f, () => !gun.primaryCanShoot, gun.TriggerPrimaryFire));
+		gun.ActivateNoOverheat();
+		spent = bullets - PlayerInfo.bulletsNormal;
+		Assert.True(Run(0.5f, () => bullets - PlayerInfo.bulletsNormal > spent, gun.TriggerPrimaryFire));
 	}
 
 	[Fact]
@@ -235,6 +241,11 @@ public class GameRulesTests
 		Engine.Step(1.1f);
 		voice.Play(CSCharacterVoicecast.VoicecastType.NoAmmo);
 		Assert.Equal(3, source.playCount);
+		// A line refused for its own cooldown leaves the others free.
+		Engine.Step(2f);
+		voice.Play(CSCharacterVoicecast.VoicecastType.NoAmmo);
+		voice.Play(CSCharacterVoicecast.VoicecastType.Cooldown);
+		Assert.Equal(4, source.playCount);
 
 		// IncomingWave: every 10 s, at most three times in the minute after its first play.
 		Engine.Step(2f);
@@ -243,10 +254,10 @@ public class GameRulesTests
 			voice.Play(CSCharacterVoicecast.VoicecastType.IncomingWave);
 			Engine.Step(10.5f);
 		}
-		Assert.Equal(6, source.playCount);
+		Assert.Equal(7, source.playCount);
 		Engine.Step(20f);
 		voice.Play(CSCharacterVoicecast.VoicecastType.IncomingWave);
-		Assert.Equal(7, source.playCount);
+		Assert.Equal(8, source.playCount);
 	}
 
 	[Fact]

@@ -117,9 +117,23 @@ public class GameTests
 		Assert.True(game.health.health < game.health.maxHealth);
 		Assert.True(mutant.particle.activeSelf);
 		Assert.Equal(1, game.GetZombiesKilled());
+		// A shot that lands while it dies counts no second kill.
+		mutant.Damage(100f, 0);
+		Assert.Equal(1, game.GetZombiesKilled());
 		Run(0.8f);
 		Assert.False(mutant.gameObject.activeSelf);
 		Assert.Same(pool.transform, mutant.transform.parent);
+
+		// One the player passed slides back; taken from the pool again, it is no longer behind.
+		Assert.True(Run(5f, () => ZombieSpawner.ZombiList.Count > 0));
+		mutant = (ZombiChildren)Nearest();
+		mutant.transform.position = PlayerControl.instance.transform.position - new Vector3(0f, 0f, 3f);
+		Run(Frame);
+		Assert.True(mutant.IsBehind());
+		mutant.Kill();
+		Run(0.8f);
+		mutant.Init(0, PlayerControl.instance.transform);
+		Assert.False(mutant.IsBehind());
 	}
 
 	[Fact]

@@ -86,6 +86,8 @@ public class MenuRewardsTests : MenuFixture
 		offers.OnClickRight();
 		offers.OnClickLeft();
 		Assert.False(offers.buttonBuy.activeSelf);
+		offers.OnClickRight();
+		Assert.True(offers.buttonBuy.activeSelf);
 	}
 
 	[Fact]
@@ -131,8 +133,9 @@ public class MenuRewardsTests : MenuFixture
 		Assert.DoesNotContain(true, setter.disableWhenMed.Select(g => g.activeSelf));
 		Assert.Equal(120f, menu.cameraMain.farClipPlane);
 
-		// The main panel re-applies the settings when it opens, high shaders included.
 		QualityManager.SetLevel(QualityManager.Level.Ultra);
+		Assert.All(robot.sharedMaterials, m => Assert.Equal("Standard", m.shader.name));
+		// The main panel re-applies the settings when it opens, high shaders included.
 		menu.ShowPanel(P.Shop);
 		menu.ShowPanel(P.Main);
 		Assert.DoesNotContain(false, groups.Select(g => g.activeSelf));

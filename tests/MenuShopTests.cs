@@ -294,8 +294,11 @@ public class MenuShopTests : MenuFixture
 		Assert.DoesNotContain(true, ActiveOnes(plus));
 		bar.OnClickAddDiamonds();
 		Assert.Equal(P.Main, menu.GetActivePanel());
+		// The bar may be switched off while the popup shows.
+		bar.gameObject.SetActive(false);
 		menu.popupsManager.HideAllPopups();
 		Frames(0.1f);
+		bar.gameObject.SetActive(true);
 		Assert.DoesNotContain(false, ActiveOnes(plus));
 
 		var shop = Panel<GSPanelShop>(P.Shop);
