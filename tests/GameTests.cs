@@ -45,6 +45,12 @@ public class GameTests
 		Assert.False(offRoad);
 		// Only the street behind and the current one (with a crossing's two extra pieces) stay laid.
 		Assert.InRange(most, 4, 2 * (GameParams.MAX_STREET_LENGTH + 1) + 2);
+
+		// Reset after a crossing also takes back its two extra pieces: the new first street is one
+		// straight and its turn.
+		Assert.True(Run(120f, () => Road(game.town).Reverse().Skip(2).First() is TurnRoadSegment t && t.CanWalkFront()));
+		game.townBuilder.Reset();
+		Assert.Single(Road(game.town).TakeWhile(s => !(s is TurnRoadSegment)));
 	}
 
 	[Fact]
