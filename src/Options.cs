@@ -1,13 +1,11 @@
 /*
- * Re-applies the settings: the quality level (raising its event) and the shaders it picks, once
- * Global.Init has started the shader changer.
+ * Re-applies the settings: the quality level, raising its event, so QualitySetter applies it again,
+ * shaders included.
  */
 public static class Options
 {
 	public static void CallEvents()
 	{
 		QualityManager.SetLevel(QualityManager.currentLevel);
-		if (CSShaderChanger.instance != null)
-			CSShaderChanger.instance.SetShaders();
 	}
 }
