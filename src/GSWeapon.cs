@@ -1306,7 +1306,7 @@ public class GSWeapon : MonoBehaviour
 		if (incrementPrimaryWeaponTimer > 0) { return; }
 		int i = (int)primaryWeapon;
 		// Example: value 20 becomes -1 here and then 0 below, so the cycle covers 0 to 20.
-		if ((int)i > 19)
+		if (i > 19)
 		{
 			i = -1;
 		}
@@ -1320,7 +1320,7 @@ public class GSWeapon : MonoBehaviour
 	{
 		if (incrementSecondaryWeaponTimer > 0) { return; }
 		int i = (int)secondaryWeapon;
-		if ((int)i > 19)
+		if (i > 19)
 		{
 			i = -1;
 		}
