@@ -654,8 +654,7 @@ public class GSWeapon : MonoBehaviour
 		GameController.instance.coinsThisRun -= price; 
 		// The price is also recorded in the run statistics and, if a chapter is selected, passed
 		// to its missions.
-		RunData r = new RunData(0, price, 0, 0, false, false, 0, 0, 0, 0, 0);
-		Stats.AddRunResults(r);
+		Stats.AddRunResults(new RunData(0, price, 0, 0, false, false, 0, 0, 0, 0, 0));
 		if (DWChapters.selectedChapter != null)
 			DWChapters.selectedChapter.UpdateMissions(price);
 
