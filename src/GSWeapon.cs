@@ -945,9 +945,9 @@ public class GSWeapon : MonoBehaviour
 	/// <summary>
 	/// Until this is set to true, Update does nothing, so there is no firing, cooling or fury.
 	/// </summary>
-	public void SetRunning(bool b)
+	public void SetRunning(bool running)
 	{
-		isGameRunning = b;
+		isGameRunning = running;
 	}
 
 	/// <summary>
