@@ -299,8 +299,8 @@ public class GSMenuManager : MonoBehaviour
 			
 			if (stage.isCompleted()){
 			
-				bool E, H, K;
-				stage.GetMissionStatus(out E, out H, out K);
+				bool first, second, third;
+				stage.GetMissionStatus(out first, out second, out third);
 				
 				foreach (GSReward reward in stage.GetReward()){
 					PlayerInfo.Award(reward);
