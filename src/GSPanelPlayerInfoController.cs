@@ -363,7 +363,6 @@ public class GSPanelPlayerInfoController : MonoBehaviour
 	{
 		text.color = colorHighlight;
 		yield return new WaitForSeconds(0.7f);
-		Color currentColor = colorHighlight;
 		float fadeTime = 0.5f;
 		do
 		{
@@ -372,8 +371,7 @@ public class GSPanelPlayerInfoController : MonoBehaviour
 			// at 0.25 s in, lerp is 0.5, halfway to the default colour. Color.Lerp clamps the
 			// final negative value, and the colour is then set exactly.
 			float lerp = fadeTime / 0.5f;
-			currentColor = Color.Lerp(defaultColor, colorHighlight, lerp);
-			text.color = currentColor;
+			text.color = Color.Lerp(defaultColor, colorHighlight, lerp);
 			yield return null;
 		} while (fadeTime > 0);
 		text.color = defaultColor;
