@@ -80,10 +80,10 @@ public class GSPopupSpecialOffers : GSPopup
 			{
 				rewardIcon.gameObject.SetActive(true);
 				rewardIcon.imageIcon.overrideSprite = DWIconManager.instance.GetRewardGraphic(reward);
-				string text = string.Empty;
+				string label = string.Empty;
 				if (reward.rewardType == GSRewardType.Weapon)
 				{
-					text = Lang.instance.weaponNames[reward.amountOrId];
+					label = Lang.instance.weaponNames[reward.amountOrId];
 				}
 				else
 				{
@@ -91,18 +91,17 @@ public class GSPopupSpecialOffers : GSPopup
 					// before the reward name.
 					if (reward.amountOrId > 1)
 					{
-						string prefix = text;
-						text = string.Concat(new object[]
+						label = string.Concat(new object[]
 						{
-							prefix,
+							label,
 							string.Empty,
 							reward.amountOrId,
 							"X\n"
 						});
 					}
-					text += Lang.instance.rewardNames[(int)reward.rewardType];
+					label += Lang.instance.rewardNames[(int)reward.rewardType];
 				}
-				rewardIcon.textName.text = text;
+				rewardIcon.textName.text = label;
 				// These two types hide the name container, which also leaves their icon out of the
 				// numbering below.
 				if ((reward.rewardType == GSRewardType.NoAds) || (reward.rewardType == GSRewardType.NoOverheating))
@@ -127,15 +126,15 @@ public class GSPopupSpecialOffers : GSPopup
 		// Numbering starts at "02" from icon 1 and counts only icons whose name container is
 		// active in the hierarchy, so hidden icons are skipped. E.g. if icons 1, 2 and 4 are
 		// visible they get 02, 03 and 04.
-		int num = 2;
+		int idNumber = 2;
 		if (offerParams.rewards.Length <= 4)
 		{
 			for (int l = 1; l < this.rewardIcons.Length; l++)
 			{
 				if (this.rewardIcons[l].containerRewardName.activeInHierarchy)
 				{
-					this.rewardIcons[l].textId.text = "0" + num;
-					num++;
+					this.rewardIcons[l].textId.text = "0" + idNumber;
+					idNumber++;
 				}
 			}
 		}
@@ -143,19 +142,19 @@ public class GSPopupSpecialOffers : GSPopup
 		{
 			// With more than four rewards, icons 3 and 4 swap places in the numbering order; this
 			// needs at least six icons.
-			GSSpecialOfferRewardIcon[] array = new GSSpecialOfferRewardIcon[this.rewardIcons.Length];
-			array[0] = this.rewardIcons[0];
-			array[1] = this.rewardIcons[1];
-			array[2] = this.rewardIcons[2];
-			array[3] = this.rewardIcons[4];
-			array[4] = this.rewardIcons[3];
-			array[5] = this.rewardIcons[5];
-			for (int m = 1; m < array.Length; m++)
+			GSSpecialOfferRewardIcon[] orderedIcons = new GSSpecialOfferRewardIcon[this.rewardIcons.Length];
+			orderedIcons[0] = this.rewardIcons[0];
+			orderedIcons[1] = this.rewardIcons[1];
+			orderedIcons[2] = this.rewardIcons[2];
+			orderedIcons[3] = this.rewardIcons[4];
+			orderedIcons[4] = this.rewardIcons[3];
+			orderedIcons[5] = this.rewardIcons[5];
+			for (int m = 1; m < orderedIcons.Length; m++)
 			{
-				if (array[m].containerRewardName.activeInHierarchy)
+				if (orderedIcons[m].containerRewardName.activeInHierarchy)
 				{
-					array[m].textId.text = "0" + num;
-					num++;
+					orderedIcons[m].textId.text = "0" + idNumber;
+					idNumber++;
 				}
 			}
 		}
@@ -168,7 +167,7 @@ public class GSPopupSpecialOffers : GSPopup
 
 	public void OnClickLeft()
 	{
-		int num = DWSpecialOfferManager.offers.Length;
+		int offerCount = DWSpecialOfferManager.offers.Length;
 		// Steps left with wraparound until an index maps to itself; at least one index must do so,
 		// or the loop never ends.
 		for (;;)
@@ -176,7 +175,7 @@ public class GSPopupSpecialOffers : GSPopup
 			this.currentOffer--;
 			if (this.currentOffer < 0)
 			{
-				this.currentOffer = num - 1;
+				this.currentOffer = offerCount - 1;
 			}
 			int offerIdx = DWSpecialOfferManager.instance.GetSpecialOfferSkulls(this.currentOffer).offerIdx;
 			if (this.currentOffer == offerIdx)
@@ -189,11 +188,11 @@ public class GSPopupSpecialOffers : GSPopup
 
 	public void OnClickRight()
 	{
-		int num = DWSpecialOfferManager.offers.Length;
+		int offerCount = DWSpecialOfferManager.offers.Length;
 		for (;;)
 		{
 			this.currentOffer++;
-			if (this.currentOffer >= num)
+			if (this.currentOffer >= offerCount)
 			{
 				this.currentOffer = 0;
 			}
