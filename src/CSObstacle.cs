@@ -75,11 +75,9 @@ public class CSObstacle : MonoBehaviour {
 
 		float s = (a + b + c) / 2;
 
-		float aaa = s * (s - a) * (s - b) * (s - c);
+		float areaSquared = s * (s - a) * (s - b) * (s - c);
 
-		float d = Mathf.Sqrt(aaa) * 2 / a;
-
-		return d;
+		return Mathf.Sqrt(areaSquared) * 2 / a;
 	}
 
 	public static bool AllowPosition(Vector3 playerPosition, float playerRadius) {
