@@ -42,7 +42,7 @@ public class GSPopupRunTasksSummary : GSPopup
 	public void Setup()
 	{
 		// The tutorial chapter is recognised by this fixed ID; survival has no selected chapter.
-		bool isTutorial = DWChapters.selectedChapter != null && DWChapters.selectedChapter.ID == 61441;
+		bool isTutorial = DWChapters.selectedChapter != null && DWChapters.selectedChapter.ID == DWChapters.TUTORIAL_ID;
 		bool isSurvival = false;
 		DWChapter selectedChapter = DWChapters.selectedChapter;
 		if (!GameController.instance.survivalMode && !TryModeInfo.tryModeActive && !isTutorial)
