@@ -114,7 +114,7 @@ public class GSShotsEffectsSpawner : MonoBehaviour
 
         // Only in the scene named "Boss_Prefab" does active fury override the hand anchor, so fury
         // shots come from both hands.
-        if (GameController.instance.weapon.furyActive && SceneManager.GetActiveScene().name == "Boss_Prefab")
+        if (isFury)
         {
             anchor = bothHandsTransform;
         }
