@@ -27,7 +27,7 @@ public class ZombiContener : MonoBehaviour
         // A count of zero gives an empty pool.
         for (int i = 0; i < count; i++)
         {
-            GameObject go = (GameObject)Instantiate(mutantPrefab);
+            GameObject go = Instantiate(mutantPrefab);
             go.transform.parent = parent;
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = Vector3.one;
