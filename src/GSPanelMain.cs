@@ -43,7 +43,7 @@ public class GSPanelMain : MonoBehaviour
 		if (!DWEnergyManager.endlessEnergy)
 		{
             // Energy is shown out of a fixed 10, for example 3/10.
-            textEnergyCounter.text = string.Empty + DWEnergyManager.energy + "/" + 10;
+            textEnergyCounter.text = string.Empty + DWEnergyManager.energy + "/" + DWEnergyManager.MAX_ENERGY;
 		}
 		else
 		{
