@@ -83,12 +83,12 @@ public static class DWEquipmentManager
 	/// </summary>
 	public static void Load()
 	{
-		firstWeaponSlot = (WeaponType)PlayerPrefs.GetInt("equipment.weapon1", 0);
+		firstWeaponSlot = (WeaponType)PlayerPrefs.GetInt("equipment.weapon1", (int)WeaponType.RadiatorBlaster);
 		secondWeapon = (WeaponType)PlayerPrefs.GetInt("equipment.weapon2", (int)WeaponType.None);
-		bulletSlot = (BulletType)PlayerPrefs.GetInt("equipment.bullets", 0);
+		bulletSlot = (BulletType)PlayerPrefs.GetInt("equipment.bullets", (int)BulletType.Basic);
 		firstSupportSlot = (SupportType)PlayerPrefs.GetInt("equipment.support1", (int)SupportType.Grenade);
 		secondSupportSlot = (SupportType)PlayerPrefs.GetInt("equipment.support2", (int)SupportType.Molotov);
-		equippedClothing = (ClothingType)PlayerPrefs.GetInt("equipment.clothing", 0);
+		equippedClothing = (ClothingType)PlayerPrefs.GetInt("equipment.clothing", (int)ClothingType.Default);
 		secondWeaponSlotBought = PlayerPrefs.GetInt("equipment.weapon2Bought", 0) == 1;
 		secondSupportSlotBought = PlayerPrefs.GetInt("equipment.support2Bought", 0) == 1;
 		secondWeaponSlotUntil = new DateTime(long.Parse(PlayerPrefs.GetString("equipment.weapon2Until", "0")), DateTimeKind.Utc);

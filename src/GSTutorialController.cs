@@ -39,7 +39,7 @@ public class GSTutorialController : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
-		currentStep = (TutorialStep)PlayerPrefs.GetInt("tutorialStep", 0);
+		currentStep = (TutorialStep)PlayerPrefs.GetInt("tutorialStep", (int)TutorialStep.ClickStart);
 		hint.SetActive(false);
 	}
 
