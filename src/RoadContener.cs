@@ -39,7 +39,7 @@ public class RoadContener : MonoBehaviour {
 		List<RoadSegment> list = new List<RoadSegment>();
 		foreach (GameObject prefab in prefabs) {
 			for (int i = 0; i < copies; i++) {
-				GameObject go = (GameObject)Instantiate(prefab);
+				GameObject go = Instantiate(prefab);
 				go.transform.parent = parent;
 				list.Add(go.GetComponent<RoadSegment>());
 			}
