@@ -36,14 +36,14 @@ public class RoadContener : MonoBehaviour {
 	}
 
 	public static Pools<RoadSegment> FillPool(GameObject[] prefabs, int copies, Transform parent) {
-		List<RoadSegment> list = new List<RoadSegment>();
+		List<RoadSegment> segments = new List<RoadSegment>();
 		foreach (GameObject prefab in prefabs) {
 			for (int i = 0; i < copies; i++) {
 				GameObject go = Instantiate(prefab);
 				go.transform.parent = parent;
-				list.Add(go.GetComponent<RoadSegment>());
+				segments.Add(go.GetComponent<RoadSegment>());
 			}
 		}
-		return new Pools<RoadSegment>(list, parent);
+		return new Pools<RoadSegment>(segments, parent);
 	}
 }
