@@ -26,9 +26,9 @@ public class MenuRewardsTests : MenuFixture
 		{
 			PlayerPrefs.SetString("date", restart);
 			Restart();
-			string[] count = PlayerPrefs.GetString("date").Split('.');
-			Assert.Equal("0", count[0]);
-			Assert.True(Math.Abs((DateTime.Parse(count[1]).ToUniversalTime() - DateTime.UtcNow).TotalMinutes) < 1);
+			string[] parts = PlayerPrefs.GetString("date").Split('.');
+			Assert.Equal("0", parts[0]);
+			Assert.True(Math.Abs((DateTime.Parse(parts[1]).ToUniversalTime() - DateTime.UtcNow).TotalMinutes) < 1);
 		}
 	}
 
