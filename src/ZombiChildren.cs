@@ -49,7 +49,7 @@ public class ZombiChildren : DWEnemy {
     AudioClip attackSound;
 
     Transform player;
-    float nexttAttack;
+    float lastAttackTime;
     private float _hp;
     private Transform bodyAnchor;
     public BossMutantAi boss;
@@ -118,11 +118,11 @@ public class ZombiChildren : DWEnemy {
     void Tower()
     {
         // Attack fires only when the z gap is within attackDistanse and the x gap is within 4.
-        float li = Mathf.Abs(zombiTransform.position.z - player.position.z);
-        if (li <= attackDistanse)
+        float gap = Mathf.Abs(zombiTransform.position.z - player.position.z);
+        if (gap <= attackDistanse)
         {
-            li = Mathf.Abs(zombiTransform.position.x - player.position.x);
-            if (li <= 4)
+            gap = Mathf.Abs(zombiTransform.position.x - player.position.x);
+            if (gap <= 4)
             {
                 Attack();
             }
@@ -133,12 +133,12 @@ public class ZombiChildren : DWEnemy {
     {
         // Attack passes when more than attakRate seconds have gone by since the last one: with a
         // rate of 1 and a last attack at 10.0, a call at 11.2 passes. SpawnPiwPaw runs before
-        // nexttAttack is updated, so it passes the same check.
-        if (attakRate < Time.time - nexttAttack)
+        // lastAttackTime is updated, so it passes the same check.
+        if (attakRate < Time.time - lastAttackTime)
         {
             SpawnPiwPaw();
             animator.SetBool(ATTACK, true);
-            nexttAttack = Time.time;
+            lastAttackTime = Time.time;
             ZombiMove.OnDamage();
             audioSource.PlayOneShot(attackSound);
         }
@@ -160,7 +160,7 @@ public class ZombiChildren : DWEnemy {
     {
         if (isBehing)
             return;
-        if (attakRate < Time.time - nexttAttack)
+        if (attakRate < Time.time - lastAttackTime)
         {
             // Creates a new shot each time and parents it to piwpawAnchor, aimed from the body
             // toward playerChild.
@@ -177,7 +177,7 @@ public class ZombiChildren : DWEnemy {
                 shot.Init(shotTarget, damage, playerChild);
             }
             animator.SetBool(ATTACK, true);
-            nexttAttack = Time.time;
+            lastAttackTime = Time.time;
         }
     }
 
@@ -285,10 +285,10 @@ public class ZombiChildren : DWEnemy {
         PoolItem poolItem = GetComponent<PoolItem>();
         if (poolItem != null)
             poolItem.Remove();
-        DWEnemy _dwendem = GetComponent<DWEnemy>();
-        if (_dwendem == null)
-            _dwendem = GetComponentInChildren<DWEnemy>();
-        if(ZombieSpawner.ZombiList.Contains(_dwendem))
-            ZombieSpawner.ZombiList.Remove(_dwendem);
+        DWEnemy enemy = GetComponent<DWEnemy>();
+        if (enemy == null)
+            enemy = GetComponentInChildren<DWEnemy>();
+        if(ZombieSpawner.ZombiList.Contains(enemy))
+            ZombieSpawner.ZombiList.Remove(enemy);
     }
 }
