@@ -188,8 +188,7 @@ public class TownBuilder : MonoBehaviour {
 
 	public void BuildLimitedLengthEnd()
     {
-		RoadSegment segment = roadSegmentManager.lastSegmentPool.GetRandomItem<RoadSegment>();
-		SpawnSegment(segment);
+		SpawnSegment(roadSegmentManager.lastSegmentPool.GetRandomItem<RoadSegment>());
 	}
 
 	public void BuildStreetFrom(Transform anchor, int segmentCount) {
@@ -253,8 +252,7 @@ public class TownBuilder : MonoBehaviour {
 	}
 
 	void CreateStraightSegment() {
-		var seg = RoadContener.INSTANCE.RoadSegments.Push();
-		SpawnSegment(seg);
+		SpawnSegment(RoadContener.INSTANCE.RoadSegments.Push());
 	}
 
 	void CreateFinalTurn() {

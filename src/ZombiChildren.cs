@@ -90,8 +90,7 @@ public class ZombiChildren : DWEnemy {
         {
             // Moves along world z only, for example speed 10 with a 0.02 s frame gives 0.2 units
             // per frame.
-            Vector3 position = new Vector3(0f, 0f, -speed * Time.deltaTime);
-            zombiTransform.position += position;
+            zombiTransform.position += new Vector3(0f, 0f, -speed * Time.deltaTime);
         }
         else if (Vector3.Distance(transform.position, player.position) <= attackDistanse)
         {
@@ -164,7 +163,7 @@ public class ZombiChildren : DWEnemy {
         {
             // Creates a new shot each time and parents it to piwpawAnchor, aimed from the body
             // toward playerChild.
-            GameObject go = Instantiate(shotParticle) as GameObject;
+            GameObject go = Instantiate(shotParticle);
             go.transform.position = piwpawAnchor.position;
             go.transform.parent = piwpawAnchor;
             go.transform.localScale = Vector3.one;
