@@ -117,28 +117,28 @@ public class GSPanelShop : MonoBehaviour {
 		{
 			if (w.Value > playerLastLevel_W && w.Value <= PlayerInfo.Level)
 			{
-				sectionAlerts[0].SetActive(true);
+				sectionAlerts[(int)ShopMenuSection.Weapons].SetActive(true);
 			}
 		}
 		foreach(KeyValuePair<BulletType, int> a in DWShopInfo.bulletRequiredLevel)
 		{
 			if (a.Value > playerLastLevel_A && a.Value <= PlayerInfo.Level)
 			{
-				sectionAlerts[2].SetActive(true);
+				sectionAlerts[(int)ShopMenuSection.Ammo].SetActive(true);
 			}
 		}
 		foreach(KeyValuePair<PowerupType, int> p in DWShopInfo.powerupRequiredLevel)
 		{
 			if (p.Value > playerLastLevel_P && p.Value <= PlayerInfo.Level)
 			{
-				sectionAlerts[3].SetActive(true);
+				sectionAlerts[(int)ShopMenuSection.Powerups].SetActive(true);
 			}
 		}
 		foreach(KeyValuePair<SupportType, int> s in DWShopInfo.supportRequiredLevel)
 		{
 			if (s.Value > playerLastLevel_S && s.Value <= PlayerInfo.Level)
 			{
-				sectionAlerts[4].SetActive(true);
+				sectionAlerts[(int)ShopMenuSection.Support].SetActive(true);
 			}
 		}
 
@@ -210,7 +210,7 @@ public class GSPanelShop : MonoBehaviour {
 		// follow the section enum, so Customization and Premium get no generated items.
 		for (int i=0; i<21; i++)
 		{
-			GSShopItem shopItem = Instantiate (prefabShopItem, shopSectionsContent [0].transform, false).GetComponent<GSShopItem> ();
+			GSShopItem shopItem = Instantiate (prefabShopItem, shopSectionsContent [(int)ShopMenuSection.Weapons].transform, false).GetComponent<GSShopItem> ();
 
 			shopItem.SetupWeapon ((WeaponType)i);
 			shopItem.shopScreenSetup = true;
@@ -222,7 +222,7 @@ public class GSPanelShop : MonoBehaviour {
 
 		for (int i=0; i<7; i++)
 		{
-			GSShopItem shopItem = Instantiate (prefabShopItem, shopSectionsContent [2].transform, false).GetComponent<GSShopItem> ();
+			GSShopItem shopItem = Instantiate (prefabShopItem, shopSectionsContent [(int)ShopMenuSection.Ammo].transform, false).GetComponent<GSShopItem> ();
 
 			shopItem.SetupAmmo ((BulletType)i);
 			shopItem.shopScreenSetup = true;
@@ -234,7 +234,7 @@ public class GSPanelShop : MonoBehaviour {
 
 		for (int i=0; i<3; i++)
 		{
-			GSShopItem shopItem = Instantiate (prefabShopItem, shopSectionsContent [3].transform, false).GetComponent<GSShopItem> ();
+			GSShopItem shopItem = Instantiate (prefabShopItem, shopSectionsContent [(int)ShopMenuSection.Powerups].transform, false).GetComponent<GSShopItem> ();
 
 			shopItem.SetupPowerup ((PowerupType)i);
 			shopItem.shopScreenSetup = true;
@@ -242,7 +242,7 @@ public class GSPanelShop : MonoBehaviour {
 
 		for (int i=0; i<4; i++)
 		{
-			GSShopItem shopItem = Instantiate (prefabShopItem, shopSectionsContent [4].transform, false).GetComponent<GSShopItem> ();
+			GSShopItem shopItem = Instantiate (prefabShopItem, shopSectionsContent [(int)ShopMenuSection.Support].transform, false).GetComponent<GSShopItem> ();
 
 			shopItem.SetupSupport ((SupportType)i);
 			shopItem.shopScreenSetup = true;
