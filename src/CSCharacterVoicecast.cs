@@ -90,7 +90,7 @@ public class CSCharacterVoicecast : MonoBehaviour
     float[] voicecastCooldowns;
     int[] voicecastNrPlayed;
     int[] voicecastMaxNrOfPlays;
-    float[] voicecastLastTimePlayed;
+    float[] voicecastWindowTimeLeft;
 
     #endregion
 
@@ -112,13 +112,13 @@ public class CSCharacterVoicecast : MonoBehaviour
         voicecastCooldowns = new float[15];
         voicecastNrPlayed = new int[15];
         voicecastMaxNrOfPlays = new int[15];
-        voicecastLastTimePlayed = new float[15];
+        voicecastWindowTimeLeft = new float[15];
 
         for (int i = 0; i < voicecastAbleToPlay.Length; i++)
         {
             voicecastAbleToPlay[i] = true;
             voicecastCooldowns[i] = 0;
-            voicecastLastTimePlayed[i] = 0;
+            voicecastWindowTimeLeft[i] = 0;
             voicecastNrPlayed[i] = 0;
             // Caps are fixed at wake time from GetMaxNrOfPlays.
             voicecastMaxNrOfPlays[i] = GetMaxNrOfPlays((VoicecastType)i);
@@ -226,7 +226,7 @@ public class CSCharacterVoicecast : MonoBehaviour
 
             SetCooldownOnSound(type, GetDuration(type));
             AddOneShotPlay(type);
-            TryAddingTimeAfterMaxPlays(type);
+            TryAddingTimeAfterFirstPlay(type);
         }
     }
 
@@ -244,11 +244,11 @@ public class CSCharacterVoicecast : MonoBehaviour
     /// The 60-second window opens only on the first play. Later plays do not extend it, so the cap
     /// counts plays within 60 seconds of the first one.
     /// </summary>
-    void TryAddingTimeAfterMaxPlays(VoicecastType type)
+    void TryAddingTimeAfterFirstPlay(VoicecastType type)
     {
         if (voicecastNrPlayed[(int)type] == 1)
         {
-            voicecastLastTimePlayed[(int)type] = 60;
+            voicecastWindowTimeLeft[(int)type] = 60;
         }
     }
 
@@ -267,10 +267,10 @@ public class CSCharacterVoicecast : MonoBehaviour
                 voicecastCooldowns[i] = 0;
             }
 
-            voicecastLastTimePlayed[i] -= Time.deltaTime;
-            if (voicecastLastTimePlayed[i] < 0)
+            voicecastWindowTimeLeft[i] -= Time.deltaTime;
+            if (voicecastWindowTimeLeft[i] < 0)
             {
-                voicecastLastTimePlayed[i] = 0;
+                voicecastWindowTimeLeft[i] = 0;
                 voicecastNrPlayed[i] = 0;
             }
         }
@@ -285,7 +285,7 @@ public class CSCharacterVoicecast : MonoBehaviour
         {
             // A type is blocked while its own cooldown runs, or while its window is open and its
             // play count has reached the cap.
-            voicecastAbleToPlay[i] = (voicecastCooldowns[i] > 0 || (voicecastLastTimePlayed[i] > 0 && voicecastNrPlayed[i] >= voicecastMaxNrOfPlays[i]) ? false : true);
+            voicecastAbleToPlay[i] = (voicecastCooldowns[i] > 0 || (voicecastWindowTimeLeft[i] > 0 && voicecastNrPlayed[i] >= voicecastMaxNrOfPlays[i]) ? false : true);
         }
     }
 
