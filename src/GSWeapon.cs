@@ -531,7 +531,7 @@ public class GSWeapon : MonoBehaviour
 			if (WaveFire())
 			{
 				rocketInput = false;
-				waveInput = false;  // grenade has priority
+				waveInput = false;
 			}
 		}
 

@@ -51,12 +51,12 @@ public class TownBuilder : MonoBehaviour {
 
 	private bool emptyStreet;
 
+	private bool skipNextBuilding;
+
 	/// <summary>
 	/// Marks the very next SpawnSegment call as one of the post-crossing straights; it is cleared
 	/// after that one segment.
 	/// </summary>
-	private bool skipNextBuilding;
-
 	private bool isSpecialSegment;
 
 	private TurnRoadSegment currentFinalTurn;
