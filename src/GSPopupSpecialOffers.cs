@@ -91,13 +91,7 @@ public class GSPopupSpecialOffers : GSPopup
 					// before the reward name.
 					if (reward.amountOrId > 1)
 					{
-						label = string.Concat(new object[]
-						{
-							label,
-							string.Empty,
-							reward.amountOrId,
-							"X\n"
-						});
+						label += reward.amountOrId + "X\n";
 					}
 					label += Lang.instance.rewardNames[(int)reward.rewardType];
 				}
